@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+
+namespace QuickStart
+{
+	static class Program
+	{
+		/// <summary>
+		/// The main entry point for the application.
+		/// </summary>
+		[STAThread]
+		static void Main()
+		{
+			Application.EnableVisualStyles();
+			// This must be called before the first window is created, or it throws.
+			Application.SetCompatibleTextRenderingDefault(false);
+
+			Application.Run(new MainForm());
+		}
+	}
+}
