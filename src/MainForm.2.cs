@@ -539,7 +539,7 @@ namespace QuickStart
 			this.sampleTabControl.TabShape = TabShape.RoundCorners;
 			this.sampleTabControl.TabCornerShape = TabCornerShape.GreaterRoundCorners;
 			this.sampleTabControl.ShowCloseButton = false;
-			this.sampleTabControl.TabStripPlacement = TabStripPlacement.Bottom;
+			this.sampleTabControl.TabStripPlacement = TabStripPlacement.Top;
 			this.sampleTabControl.ToolBar.Clear();
 			this.sampleTabControl.ShowToolTips = false;
 			this.sampleTabControl.UseTheme = false;

@@ -5,7 +5,7 @@ using System.Resources;
 
 using LidorSystems.IntegralUI;
 using LidorSystems.IntegralUI.Containers;
-using LidorSystems.IntegralUI.Controls;
+using LidorSystems.IntegralUI.Controls; using Button = System.Windows.Forms.Button; using CheckBox = System.Windows.Forms.CheckBox; using ComboBox = System.Windows.Forms.ComboBox;
 using QuickStart.Controls;
 
 namespace QuickStart

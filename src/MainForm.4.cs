@@ -229,7 +229,7 @@ namespace QuickStart
 
 				while (node.Parent != null)
 				{
-					arr[i] = (node.Parent.Index + 1).ToString(); 
+					arr[i] = (node.Index + 1).ToString(); 
 					node = node.Parent; 
 					i++; 
 				}

@@ -5,10 +5,7 @@ using System.Windows.Forms;
 using LidorSystems.IntegralUI;
 using LidorSystems.IntegralUI.Collections;
 using LidorSystems.IntegralUI.Containers;
-using LidorSystems.IntegralUI.Controls;
 using LidorSystems.IntegralUI.Style;
-using LidorSystems.IntegralUI.Themes;
-using LidorSystems.IntegralUI.Menus;
 using QuickStart.Controls;
 using System.Runtime.InteropServices;
 

@@ -14,35 +14,11 @@ using LidorSystems.IntegralUI;
 using LidorSystems.IntegralUI.Containers;
 using LidorSystems.IntegralUI.Controls;
 
-using Utilities;
 
 using QuickStart.Controls;
-using QuickStart.Controls.Design;
 using QuickStart.Controls.Style;
-using QuickStart.Controls.Wizard;
 
-using QuickStart.FeatureSamples.TabControl._0_Intro;
 
-using QuickStart.FeatureSamples.TabControl.DragNDrop;
-using QuickStart.FeatureSamples.TabControl.Effects.Fading;
-using QuickStart.FeatureSamples.TabControl.Events;
-using QuickStart.FeatureSamples.TabControl.RightToLeft;
-using QuickStart.FeatureSamples.TabControl.Tabs.Appearance;
-using QuickStart.FeatureSamples.TabControl.Tabs.Buttons;
-using QuickStart.FeatureSamples.TabControl.Tabs.ContentOrientation;
-using QuickStart.FeatureSamples.TabControl.Tabs.Display;
-using QuickStart.FeatureSamples.TabControl.Tabs.Hierarchy;
-using QuickStart.FeatureSamples.TabControl.Tabs.Rich;
-using QuickStart.FeatureSamples.TabControl.Tabs.Spacing;
-using QuickStart.FeatureSamples.TabControl.Tabs.Styles;
-using QuickStart.FeatureSamples.TabControl.Tooltips;
-using QuickStart.FeatureSamples.TabControl.Toolbar.Appearance;
-using QuickStart.FeatureSamples.TabControl.Toolbar.Items;
-using QuickStart.FeatureSamples.TabControl.TabStrip.Appearance;
-using QuickStart.FeatureSamples.TabControl.TabStrip.Buttons;
-using QuickStart.FeatureSamples.TabControl.TabStrip.Placement;
-using QuickStart.FeatureSamples.TabControl.Themes;
-using QuickStart.FeatureSamples.TabControl.Watermark;
 
 using TabControl = LidorSystems.IntegralUI.Containers.TabControl;
 using TabPage = LidorSystems.IntegralUI.Containers.TabPage;

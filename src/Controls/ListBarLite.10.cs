@@ -4,15 +4,11 @@ using System.Windows.Forms;
 
 using LidorSystems.IntegralUI;
 using LidorSystems.IntegralUI.Containers;
-using LidorSystems.IntegralUI.Containers.TabControl;
 using LidorSystems.IntegralUI.Controls;
 using LidorSystems.IntegralUI.Controls.Style;
 using LidorSystems.IntegralUI.Drawing;
 using LidorSystems.IntegralUI.Style;
 
-using QuickStart.Controls.Design;
-using QuickStart.Controls.Renderers;
-using QuickStart.Controls.Renderers.Navigators;
 using QuickStart.Controls.Style;
 
 namespace QuickStart.Controls {
@@ -150,7 +146,7 @@ namespace QuickStart.Controls {
             }
             break;
           case ObjectState.Selected:
-          case ObjectState.Pressed:
+          case ObjectState.SelectPending:
             iStyle = SelectedScrollButtonStyle;
             break;
           default:
@@ -181,7 +177,7 @@ namespace QuickStart.Controls {
           this.currentScrollButtonColorStyle.BorderColor = Color.SlateGray;
           break;
         case ObjectState.Selected:
-        case ObjectState.Pressed:
+        case ObjectState.SelectPending:
           break;
         default:
           this.currentScrollButtonColorStyle.BackColor = Color.LightGray;
@@ -207,7 +203,7 @@ namespace QuickStart.Controls {
           this.currentScrollButtonColorStyle.BorderColor = SystemColors.ControlDark;
           break;
         case ObjectState.Selected:
-        case ObjectState.Pressed:
+        case ObjectState.SelectPending:
           break;
         default:
           this.currentScrollButtonColorStyle.BackColor = SystemColors.ControlLight;
@@ -250,7 +246,7 @@ namespace QuickStart.Controls {
           }
           break;
         case ObjectState.Selected:
-        case ObjectState.Pressed:
+        case ObjectState.SelectPending:
           break;
         default:
           switch (CommonMethods.xpColorName) {
@@ -291,7 +287,7 @@ namespace QuickStart.Controls {
           this.currentScrollButtonColorStyle.BorderColor = Color.FromArgb(60, 127, 177);
           break;
         case ObjectState.Selected:
-        case ObjectState.Pressed:
+        case ObjectState.SelectPending:
           break;
         default:
           this.currentScrollButtonColorStyle.BackColor = Color.FromArgb(215, 215, 215);

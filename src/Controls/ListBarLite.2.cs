@@ -10,8 +10,6 @@ using LidorSystems.IntegralUI;
 using LidorSystems.IntegralUI.Drawing;
 using LidorSystems.IntegralUI.Collections;
 using LidorSystems.IntegralUI.Controls.Style;
-using LidorSystems.IntegralUI.Design;
-using LidorSystems.IntegralUI.Screens;
 using LidorSystems.IntegralUI.Style;
 
 using QuickStart.Controls.Collections;

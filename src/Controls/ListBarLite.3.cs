@@ -80,7 +80,7 @@ namespace QuickStart.Controls
 			RectangleF rect = AdjustRelativePosition( (RectangleF)item.Bounds, true );
 			RectangleF rect2 = AdjustRelativePosition( (RectangleF)item.Bounds, true );
 
-			if( item.ItemType == ListBarItemTypeLite.Separator )
+			if( item.ItemType == NavigatorItemLiteType.Separator )
 			{
 				rect2.Width = item.Bounds.Width - 50;
 				rect2.Width = item.TextSize.Width + 5;
@@ -114,12 +114,12 @@ namespace QuickStart.Controls
 			// Separator items get no background or border. They draw a line that starts after the
 			// text and ends 5 pixels before the item's right edge, then return before the focus
 			// frame is drawn.
-			if( item.ItemType != ListBarItemTypeLite.Separator )
+			if( item.ItemType != NavigatorItemLiteType.Separator )
 			{	
 				DrawItemBackground( g, rect2, GetItemStaticImage( item ), item.State, item.GetFadeValue(), excRegion );
 			}
 	
-			if( item.ItemType != ListBarItemTypeLite.Separator )
+			if( item.ItemType != NavigatorItemLiteType.Separator )
 			{
 				CommonMethods.DrawBorder( g, rect2, currentItemFormatStyle.BorderCornerShape, currentItemFormatStyle.BorderVisibility, currentItemFormatStyle.BorderLineStyle, currentItemFormatStyle.BorderCornerRadius, currentItemColorStyle.BorderColor, excRegion );
 			}
@@ -165,7 +165,7 @@ namespace QuickStart.Controls
 				{
 					// Other states skip the fade and draw the back image at the style's
 					// transparency, the same as when fading is off.
-					if( state == ObjectState.MouseOver || state == ObjectState.Selected )
+					if( state == ObjectState.Hover || state == ObjectState.Selected )
 					{
 						CommonMethods.DrawBackground( g, rect, staticImage, currentItemFormatStyle.BorderCornerShape, currentItemFormatStyle.BorderCornerRadius, (int)255, excRegion );
 						CommonMethods.DrawBackground( g, rect, currentItemColorStyle.BackImage, currentItemFormatStyle.BorderCornerShape, currentItemFormatStyle.BorderCornerRadius, (int)fadeValue, excRegion );

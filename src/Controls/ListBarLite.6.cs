@@ -9,9 +9,6 @@ namespace QuickStart.Controls {
 	using System.Drawing.Drawing2D;
 	using System.Windows.Forms;
 
-	using LidorSystems.IntegralUI.Themes;
-	using LidorSystems.IntegralUI.Properties;
-	using LidorSystems.IntegralUI.ResourceManager;
 	using LidorSystems.IntegralUI.Collections;
 
 	using LidorSystems.IntegralUI;

@@ -1,16 +1,6 @@
 #region IntegralUI for WinForms Namespaces
 using LidorSystems.IntegralUI;
-using LidorSystems.IntegralUI.Containers.ExplorerBar;
-using LidorSystems.IntegralUI.Containers.Menu;
-using LidorSystems.IntegralUI.Containers.TabControl;
-using LidorSystems.IntegralUI.Containers.Viewer;
-using LidorSystems.IntegralUI.Controls.ButtonItemControls;
-using LidorSystems.IntegralUI.Data;
-using LidorSystems.IntegralUI.Design;
 using LidorSystems.IntegralUI.Drawing;
-using LidorSystems.IntegralUI.IllusionaryObjects;
-using LidorSystems.IntegralUI.Ribbon;
-using LidorSystems.IntegralUI.Snap;
 using LidorSystems.IntegralUI.Style;
 #endregion
 
@@ -71,12 +61,12 @@ namespace QuickStart.Controls
                 {
                     bool doDispose = false;
                     Size iconImgSize = itemImgSize;
-                    Image img = this.GetObjectImage(item as IImageObject);
+                    Image img = this.GetObjectImage(item);
                     // Only an image fetched from the image list is disposed after measuring; an
                     // image returned by GetObjectImage is left alone.
                     if (img == null)
                     {
-                        img = this.GetObjectImageFromList(item as IImageObject);
+                        img = this.GetObjectImageFromList(item);
                         doDispose = true;
                     }
                     if (img != null)
@@ -96,7 +86,7 @@ namespace QuickStart.Controls
                         }
                     }
 
-                    this.SetObjectImageRect(item as IImageObject, new RectangleF(currDrawPoint.X, currDrawPoint.Y, iconImgSize.Width, iconImgSize.Height));
+                    this.SetObjectImageRect(item, new RectangleF(currDrawPoint.X, currDrawPoint.Y, iconImgSize.Width, iconImgSize.Height));
                     // Image and text stack top to bottom here, so the draw point and the height
                     // advance by the full reserved image height plus ContentSpacing, even when the
                     // scaled icon is smaller.
@@ -115,11 +105,11 @@ namespace QuickStart.Controls
                     currentItemFormatStyle.Font, false);
                 gdi.Dispose();
                 bmp.Dispose();
-                this.SetObjectTextSize(item as ITextObject, textSize);
+                this.SetObjectTextSize(item, textSize);
                 // In horizontal layout the text runs vertically, so the measured width adds to the
                 // item's height and the text rect swaps width and height.
                 itemSize.Height += (int)textSize.Width;
-                this.SetObjectTextRect(item as ITextObject, new RectangleF(currDrawPoint.X, currDrawPoint.Y, textSize.Height, textSize.Width));
+                this.SetObjectTextRect(item, new RectangleF(currDrawPoint.X, currDrawPoint.Y, textSize.Height, textSize.Width));
 
                 // The text's measured height is its thickness across the bar, so it competes with
                 // the image width for the item width.
@@ -132,16 +122,16 @@ namespace QuickStart.Controls
                 // the width depends on content.
                 itemSize.Height = itemFieldRect.Height;
 
-                this.SetObjectBounds(item as IBounds, CommonMethods.ConvertToIntRect(new RectangleF(itemFieldRect.X, itemFieldRect.Y, itemSize.Width, itemSize.Height)));
-                this.SetObjectContentRect(item as ILabelItem, new RectangleF(itemFieldRect.X + currentItemFormatStyle.Padding.Left,
+                this.SetObjectBounds(item, CommonMethods.ConvertToIntRect(new RectangleF(itemFieldRect.X, itemFieldRect.Y, itemSize.Width, itemSize.Height)));
+                this.SetObjectContentRect(item, new RectangleF(itemFieldRect.X + currentItemFormatStyle.Padding.Left,
                                                                             itemFieldRect.Y + currentItemFormatStyle.Padding.Top,
                                                                             itemSize.Width - (currentItemFormatStyle.Padding.Left + currentItemFormatStyle.Padding.Right),
                                                                             itemSize.Height - (currentItemFormatStyle.Padding.Top + currentItemFormatStyle.Padding.Bottom)));
                 // The image and text rects are realigned inside the final content rect, so they
                 // are set first with provisional positions and only adjusted once the bounds are
                 // known.
-                this.AdjustObjectImageRect(item as IImageObject, item.ContentRect);
-                this.AdjustObjectTextRect(item as ITextObject, item.ContentRect);
+                this.AdjustObjectImageRect(item, item.ContentRect);
+                this.AdjustObjectTextRect(item, item.ContentRect);
             }
             return itemSize;
         }
@@ -170,10 +160,10 @@ namespace QuickStart.Controls
                 {
                     bool doDispose = false;
                     Size iconImgSize = itemImgSize;
-                    Image img = this.GetObjectImage(item as IImageObject);
+                    Image img = this.GetObjectImage(item);
                     if (img == null)
                     {
-                        img = this.GetObjectImageFromList(item as IImageObject);
+                        img = this.GetObjectImageFromList(item);
                         doDispose = true;
                     }
                     if (img != null)
@@ -190,7 +180,7 @@ namespace QuickStart.Controls
                         }
                     }
 
-                    this.SetObjectImageRect(item as IImageObject, new RectangleF(currDrawPoint.X, currDrawPoint.Y, iconImgSize.Width, iconImgSize.Height));
+                    this.SetObjectImageRect(item, new RectangleF(currDrawPoint.X, currDrawPoint.Y, iconImgSize.Width, iconImgSize.Height));
                     // Image and text sit left to right, so the draw point and width advance by the
                     // reserved image width plus ContentSpacing.
                     currDrawPoint.X += (float)itemImgSize.Width + currentItemFormatStyle.ContentSpacing;
@@ -205,11 +195,11 @@ namespace QuickStart.Controls
                     currentItemFormatStyle.Font, false);
                 gdi.Dispose();
                 bmp.Dispose();
-                this.SetObjectTextSize(item as ITextObject, textSize);
+                this.SetObjectTextSize(item, textSize);
                 // The width summed here is replaced by the full field width below; only the height
                 // depends on content.
                 itemSize.Width += (int)textSize.Width;
-                this.SetObjectTextRect(item as ITextObject, new RectangleF(currDrawPoint, textSize));
+                this.SetObjectTextRect(item, new RectangleF(currDrawPoint, textSize));
 
                 if (textSize.Height > itemSize.Height)
                     itemSize.Height = (int)textSize.Height;
@@ -221,13 +211,13 @@ namespace QuickStart.Controls
                 itemSize.Width = itemFieldRect.Width;
                 itemSize.Height += currentItemFormatStyle.Padding.Top + currentItemFormatStyle.Padding.Bottom;
 
-                this.SetObjectBounds(item as IBounds, CommonMethods.ConvertToIntRect(new RectangleF(itemFieldRect.X, itemFieldRect.Y, itemSize.Width, itemSize.Height)));
-                this.SetObjectContentRect(item as ILabelItem, new RectangleF(itemFieldRect.X + currentItemFormatStyle.Padding.Left,
+                this.SetObjectBounds(item, CommonMethods.ConvertToIntRect(new RectangleF(itemFieldRect.X, itemFieldRect.Y, itemSize.Width, itemSize.Height)));
+                this.SetObjectContentRect(item, new RectangleF(itemFieldRect.X + currentItemFormatStyle.Padding.Left,
                                                                             itemFieldRect.Y + currentItemFormatStyle.Padding.Top,
                                                                             itemSize.Width - (currentItemFormatStyle.Padding.Left + currentItemFormatStyle.Padding.Right),
                                                                             itemSize.Height - (currentItemFormatStyle.Padding.Top + currentItemFormatStyle.Padding.Bottom)));
-                this.AdjustObjectImageRect(item as IImageObject, item.ContentRect);
-                this.AdjustObjectTextRect(item as ITextObject, item.ContentRect);
+                this.AdjustObjectImageRect(item, item.ContentRect);
+                this.AdjustObjectTextRect(item, item.ContentRect);
             }
             return itemSize;
         }
@@ -288,7 +278,7 @@ namespace QuickStart.Controls
 
             itemSize.Height = itemFieldRect.Height;
 
-            this.SetObjectBounds(item as IBounds, CommonMethods.ConvertToIntRect(new RectangleF(itemFieldRect.X, itemFieldRect.Y, itemSize.Width, itemSize.Height)));
+            this.SetObjectBounds(item, CommonMethods.ConvertToIntRect(new RectangleF(itemFieldRect.X, itemFieldRect.Y, itemSize.Width, itemSize.Height)));
             return itemSize;
         }
 
@@ -323,7 +313,7 @@ namespace QuickStart.Controls
             itemSize.Width = itemFieldRect.Width;
             itemSize.Height += currentItemFormatStyle.Padding.Top + currentItemFormatStyle.Padding.Bottom;
 
-            this.SetObjectBounds(item as IBounds, CommonMethods.ConvertToIntRect(new RectangleF(itemFieldRect.X, itemFieldRect.Y, itemSize.Width, itemSize.Height)));
+            this.SetObjectBounds(item, CommonMethods.ConvertToIntRect(new RectangleF(itemFieldRect.X, itemFieldRect.Y, itemSize.Width, itemSize.Height)));
             return itemSize;
         }
 
@@ -372,7 +362,7 @@ namespace QuickStart.Controls
             // Overrides the padded height set above, so the separator spans the whole field.
             itemSize.Height = itemFieldRect.Height;
 
-            this.SetObjectBounds(item as IBounds, CommonMethods.ConvertToIntRect(new RectangleF(itemFieldRect.X, itemFieldRect.Y, itemSize.Width, itemSize.Height)));
+            this.SetObjectBounds(item, CommonMethods.ConvertToIntRect(new RectangleF(itemFieldRect.X, itemFieldRect.Y, itemSize.Width, itemSize.Height)));
             return itemSize;
         }
 
@@ -404,7 +394,7 @@ namespace QuickStart.Controls
             itemSize.Width = itemFieldRect.Width;
             itemSize.Height += currentItemFormatStyle.Padding.Top + currentItemFormatStyle.Padding.Bottom;
 
-            this.SetObjectBounds(item as IBounds, CommonMethods.ConvertToIntRect(new RectangleF(itemFieldRect.X, itemFieldRect.Y, itemSize.Width, itemSize.Height)));
+            this.SetObjectBounds(item, CommonMethods.ConvertToIntRect(new RectangleF(itemFieldRect.X, itemFieldRect.Y, itemSize.Width, itemSize.Height)));
             return itemSize;
         }
 

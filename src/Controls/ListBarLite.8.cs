@@ -4,16 +4,11 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using LidorSystems.IntegralUI;
-using LidorSystems.IntegralUI.Item;
 using LidorSystems.IntegralUI.Containers;
-using LidorSystems.IntegralUI.Main;
 using LidorSystems.IntegralUI.Collections;
 using LidorSystems.IntegralUI.Drawing;
-using LidorSystems.IntegralUI.GraphicsPath;
 using LidorSystems.IntegralUI.Style;
 
-using LidorSystems.IntegralUI.Configuration;
-using LidorSystems.IntegralUI.Configuration.Editor;
 
 using LidorSystems.IntegralUI.Controls;
 using LidorSystems.IntegralUI.Controls.Style;

@@ -9,12 +9,10 @@ using System.ComponentModel.Design;
 using LidorSystems.IntegralUI;
 using LidorSystems.IntegralUI.Drawing;
 using LidorSystems.IntegralUI.Style;
-using LidorSystems.IntegralUI.Containers.TabControl;
 using QuickStart.Controls.Style;
 
 namespace QuickStart.Controls
 {
-    [DefaultProperty("Groups")]
     public partial class ListBarLite : NavigatorBaseLite
     {
         #region NavigatorItemLiteColorStyle Members
@@ -44,7 +42,7 @@ namespace QuickStart.Controls
                     }
                     break;
 
-                case ObjectState.Hot:
+                case ObjectState.Hover:
                     // Under a theme, only the Xp and Vista visual styles change the hover look;
                     // Classic falls through with cStyle unchanged.
                     if (UseTheme)
@@ -150,7 +148,7 @@ namespace QuickStart.Controls
                     }
                     break;
 
-                case ObjectState.Hot:
+                case ObjectState.Hover:
                     if (!UseTheme)
                     {
                         cStyle = NormalGroupStyle;
@@ -245,7 +243,7 @@ namespace QuickStart.Controls
                                 cStyle = DisabledItemStyle;
                                 break;
 
-                            case ObjectState.Hot:
+                            case ObjectState.Hover:
                                 // While a drag is running, hover feedback is suppressed and the
                                 // item keeps its normal look.
                                 if (!draggingStarted && !dragOverInProcess)
@@ -254,7 +252,7 @@ namespace QuickStart.Controls
                                     cStyle = NormalItemStyle;
                                 break;
 
-                            case ObjectState.Pressed:
+                            case ObjectState.SelectPending:
                                 // A pressed item shows focus over selection, and shows selection
                                 // over normal.
                                 if (item.Focused)
@@ -281,14 +279,14 @@ namespace QuickStart.Controls
                                 cStyle = item.DisabledStyle;
                                 break;
 
-                            case ObjectState.Hot:
+                            case ObjectState.Hover:
                                 if (!draggingStarted && !dragOverInProcess)
                                     cStyle = item.HoverStyle;
                                 else
                                     cStyle = item.NormalStyle;
                                 break;
 
-                            case ObjectState.Pressed:
+                            case ObjectState.SelectPending:
                                 if (item.Focused)
                                     cStyle = item.FocusedStyle;
                                 else if (item.Selected)
@@ -316,7 +314,7 @@ namespace QuickStart.Controls
                 // selected and disabled items draw their colors without blending.
                 if (VisualStyle != VisualStyle.Classic && FadingEffect == FadingEffect.FadeInFadeOut)
                 {
-                    if (item.State == ObjectState.Normal || item.State == ObjectState.Hot)
+                    if (item.State == ObjectState.Normal || item.State == ObjectState.Hover)
                         SetFadingStyle(item);
                 }
             }
@@ -336,14 +334,14 @@ namespace QuickStart.Controls
                     currentItemColorStyle.TextColor = Color.Gray;
                     break;
 
-                case ObjectState.Hot:
+                case ObjectState.Hover:
                     currentItemColorStyle.BackColor = Color.FromArgb(213,227,249);
                     currentItemColorStyle.BackFadeColor = Color.FromArgb(213, 227, 249);
                     currentItemColorStyle.BorderColor = Color.FromArgb(106, 157, 234);
                     break;
 
                 case ObjectState.Selected:
-                case ObjectState.Pressed:
+                case ObjectState.SelectPending:
                     currentItemColorStyle.BackColor = Color.FromArgb(172, 200, 243);
                     currentItemColorStyle.BackFadeColor = Color.FromArgb(172, 200, 243);
                     currentItemColorStyle.BorderColor = Color.FromArgb(0, 45, 150);
@@ -363,12 +361,12 @@ namespace QuickStart.Controls
                     currentItemColorStyle.TextColor = SystemColors.ControlLightLight;
                     break;
 
-                case ObjectState.Hot:
+                case ObjectState.Hover:
                     currentItemColorStyle.TextColor = SystemColors.HotTrack;
                     break;
 
                 case ObjectState.Selected:
-                case ObjectState.Pressed:
+                case ObjectState.SelectPending:
                     currentItemColorStyle.BackColor = SystemColors.ControlLight;
                     currentItemColorStyle.BackFadeColor = SystemColors.ControlLight;
                     currentItemColorStyle.BorderColor = SystemColors.ControlDark;
@@ -393,7 +391,7 @@ namespace QuickStart.Controls
 
             switch (state)
             {
-                case ObjectState.Hot:
+                case ObjectState.Hover:
                     currentItemColorStyle.BackColor = Color.FromArgb(255, 238, 194);
                     currentItemColorStyle.BackFadeColor = Color.FromArgb(255, 238, 194);
                     // The border follows the active Xp color scheme, while the back color is the
@@ -415,7 +413,7 @@ namespace QuickStart.Controls
                     break;
 
                 case ObjectState.Selected:
-                case ObjectState.Pressed:
+                case ObjectState.SelectPending:
                     switch (CommonMethods.xpColorName)
                     {
                         case "homestead":
@@ -454,7 +452,7 @@ namespace QuickStart.Controls
                     currentItemColorStyle.TextColor = Color.Gray;
                     break;
 
-                case ObjectState.Hot:
+                case ObjectState.Hover:
                     currentItemColorStyle.BackColor = Color.FromArgb(128, 232, 245, 253);
                     currentItemColorStyle.BackFadeColor = Color.FromArgb(128, Color.White);
                     currentItemColorStyle.BorderColor = Color.FromArgb(216, 240, 250);
@@ -463,7 +461,7 @@ namespace QuickStart.Controls
                     break;
 
                 case ObjectState.Selected:
-                case ObjectState.Pressed:
+                case ObjectState.SelectPending:
                     currentItemColorStyle.BackFadeColor = Color.FromArgb(128, Color.White);
                     currentItemColorStyle.BackColor = Color.FromArgb(128, 213, 239, 252);
                     currentItemColorStyle.BorderColor = Color.FromArgb(153, 222, 253);
@@ -596,7 +594,7 @@ namespace QuickStart.Controls
             // Fresh style objects are used so the shared current style isn't altered while
             // computing the two endpoints.
             normalStyle = UpdateItemColorStyle(item, normalStyle, ObjectState.Normal, item.StyleFromParent);
-            hotStyle = UpdateItemColorStyle(item, hotStyle, ObjectState.Hot, item.StyleFromParent);
+            hotStyle = UpdateItemColorStyle(item, hotStyle, ObjectState.Hover, item.StyleFromParent);
 
             item.SetFadeIncrementValue(FadingSpeed);
 
@@ -630,7 +628,7 @@ namespace QuickStart.Controls
                     }
                     break;
 
-                case ObjectState.Hot:
+                case ObjectState.Hover:
                     if (UseTheme)
                     {
                         switch (VisualStyle)
@@ -725,7 +723,7 @@ namespace QuickStart.Controls
                     }
                     break;
 
-                case ObjectState.Hot:
+                case ObjectState.Hover:
                     if (!UseTheme)
                     {
                         cStyle = NormalItemStyle;

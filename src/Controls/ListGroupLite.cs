@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using LidorSystems.IntegralUI;
 using LidorSystems.IntegralUI.Containers;
-using LidorSystems.IntegralUI.Text;
 using LidorSystems.IntegralUI.Collections;
 using QuickStart.Controls.Collections;
 

@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using QuickStart.Controls.Style;
 using LidorSystems.IntegralUI;
-using LidorSystems.IntegralUI.Primitives;
 using LidorSystems.IntegralUI.Style;
 
 namespace QuickStart.Controls

@@ -6,8 +6,6 @@ namespace QuickStart.Controls
     using System.Windows.Forms;
     using System.Resources;
     using LidorSystems.IntegralUI.Collections;
-    using LidorSystems.IntegralUI.Helpers;
-    using LidorSystems.IntegralUI.Menus;
     using LidorSystems.IntegralUI.Style;
     using QuickStart.Controls.Style;
 

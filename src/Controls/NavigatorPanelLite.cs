@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using LidorSystems.IntegralUI.Collections;
 using LidorSystems.IntegralUI.Containers;
-using LidorSystems.IntegralUI.Containers.Collections;
 using LidorSystems.IntegralUI.Style;
 
 

@@ -7,8 +7,6 @@ using System.IO;
 using LidorSystems.IntegralUI;
 using LidorSystems.IntegralUI.Collections;
 using LidorSystems.IntegralUI.Containers;
-using LidorSystems.IntegralUI.Containers.Collections;
-using LidorSystems.IntegralUI.Containers.Style;
 using LidorSystems.IntegralUI.Controls;
 using LidorSystems.IntegralUI.Controls.Style;
 using LidorSystems.IntegralUI.Drawing;

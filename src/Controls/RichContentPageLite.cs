@@ -1,8 +1,6 @@
 using LidorSystems.IntegralUI;
 using LidorSystems.IntegralUI.Containers;
-using LidorSystems.IntegralUI.Containers.Collections;
 using LidorSystems.IntegralUI.Collections;
-using LidorSystems.IntegralUI.Panels;
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;

@@ -5,7 +5,6 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using LidorSystems.IntegralUI.Style;
 using LidorSystems.IntegralUI;
-using LidorSystems.IntegralUI.ComponentModel;
 
 namespace QuickStart.Controls.Style
 {
