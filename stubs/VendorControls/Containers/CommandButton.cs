@@ -17,7 +17,6 @@ namespace LidorSystems.IntegralUI.Controls
 		{
 		}
 
-		[DefaultValue(-1)]
 		public int ImageIndex
 		{
 			get { return imageIndex; }

@@ -104,10 +104,10 @@ namespace LidorSystems.IntegralUI.Containers.Collections
 	{
 		public CommandButtonCollection(TabControl owner) : base(owner)
 		{
-			this.Adding += new ObjectCollectionCancelEventHandler(OnButtonAdding);
-			this.Added += new ObjectCollectionEventHandler(OnButtonAdded);
-			this.Removing += new ObjectCollectionCancelEventHandler(OnButtonRemoving);
-			this.Removed += new ObjectCollectionEventHandler(OnButtonRemoved);
+			this.Adding += (sender, e) => e.Cancel = !(e.Value is CommandButton) || Contains(e.Value) || !owner.RaiseItemAdding(1, e.Value);
+			this.Added += (sender, e) => { ((CommandButton)e.Value).owner = owner; owner.RaiseItemAdded(1, e.Value); };
+			this.Removing += (sender, e) => e.Cancel = !owner.RaiseItemRemoving(1, e.Value);
+			this.Removed += (sender, e) => { ((CommandButton)e.Value).owner = null; owner.RaiseItemRemoved(1, e.Value); };
 		}
 
 		public new CommandButton this[int index]
@@ -128,30 +128,6 @@ namespace LidorSystems.IntegralUI.Containers.Collections
 			if (index >= 0 && index < Count)
 				Remove(List[index]);
 		}
-
-		private void OnButtonAdding(object sender, ObjectCollectionCancelEventArgs e)
-		{
-			if (!(e.Value is CommandButton) || Contains(e.Value) || !((TabControl)Owner).RaiseItemAdding(1, e.Value))
-				e.Cancel = true;
-		}
-
-		private void OnButtonAdded(object sender, ObjectCollectionEventArgs e)
-		{
-			((CommandButton)e.Value).owner = (TabControl)Owner;
-			((TabControl)Owner).RaiseItemAdded(1, e.Value);
-		}
-
-		private void OnButtonRemoving(object sender, ObjectCollectionCancelEventArgs e)
-		{
-			if (!((TabControl)Owner).RaiseItemRemoving(1, e.Value))
-				e.Cancel = true;
-		}
-
-		private void OnButtonRemoved(object sender, ObjectCollectionEventArgs e)
-		{
-			((CommandButton)e.Value).owner = null;
-			((TabControl)Owner).RaiseItemRemoved(1, e.Value);
-		}
 	}
 
 	/// <summary>The items of the toolbar at the end of the tab strip.</summary>
@@ -159,10 +135,10 @@ namespace LidorSystems.IntegralUI.Containers.Collections
 	{
 		public ToolItemCollection(TabControl owner) : base(owner)
 		{
-			this.Adding += new ObjectCollectionCancelEventHandler(OnItemAdding);
-			this.Added += new ObjectCollectionEventHandler(OnItemAdded);
-			this.Removing += new ObjectCollectionCancelEventHandler(OnItemRemoving);
-			this.Removed += new ObjectCollectionEventHandler(OnItemRemoved);
+			this.Adding += (sender, e) => e.Cancel = !(e.Value is ToolItemBase) || Contains(e.Value) || !owner.RaiseItemAdding(2, e.Value);
+			this.Added += (sender, e) => { ((ToolItemBase)e.Value).owner = owner; owner.RaiseItemAdded(2, e.Value); };
+			this.Removing += (sender, e) => e.Cancel = !owner.RaiseItemRemoving(2, e.Value);
+			this.Removed += (sender, e) => { ((ToolItemBase)e.Value).owner = null; owner.RaiseItemRemoved(2, e.Value); };
 		}
 
 		public new ToolItemBase this[int index]
@@ -182,30 +158,6 @@ namespace LidorSystems.IntegralUI.Containers.Collections
 		{
 			if (index >= 0 && index < Count)
 				Remove(List[index]);
-		}
-
-		private void OnItemAdding(object sender, ObjectCollectionCancelEventArgs e)
-		{
-			if (!(e.Value is ToolItemBase) || Contains(e.Value) || !((TabControl)Owner).RaiseItemAdding(2, e.Value))
-				e.Cancel = true;
-		}
-
-		private void OnItemAdded(object sender, ObjectCollectionEventArgs e)
-		{
-			((ToolItemBase)e.Value).owner = (TabControl)Owner;
-			((TabControl)Owner).RaiseItemAdded(2, e.Value);
-		}
-
-		private void OnItemRemoving(object sender, ObjectCollectionCancelEventArgs e)
-		{
-			if (!((TabControl)Owner).RaiseItemRemoving(2, e.Value))
-				e.Cancel = true;
-		}
-
-		private void OnItemRemoved(object sender, ObjectCollectionEventArgs e)
-		{
-			((ToolItemBase)e.Value).owner = null;
-			((TabControl)Owner).RaiseItemRemoved(2, e.Value);
 		}
 	}
 }

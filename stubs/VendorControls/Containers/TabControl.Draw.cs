@@ -245,7 +245,7 @@ namespace LidorSystems.IntegralUI.Containers
 			if (string.IsNullOrEmpty(text))
 				return Size.Empty;
 			// Measured horizontally; vertical text takes the same box turned by 90 degrees.
-			using (StringFormat format = GetLabelFormat(false))
+			using (StringFormat format = GetLabelFormat())
 			{
 				SizeF size = measureGraphics.MeasureString(text, font, PointF.Empty, format);
 				Size result = new Size((int)Math.Ceiling(size.Width) + 1, (int)Math.Ceiling(size.Height) + 1);
@@ -265,11 +265,9 @@ namespace LidorSystems.IntegralUI.Containers
 			return new Size(width + pad.Horizontal, height + pad.Vertical);
 		}
 
-		private StringFormat GetLabelFormat(bool vert)
+		private StringFormat GetLabelFormat()
 		{
 			StringFormat format = new StringFormat(StringFormatFlags.NoWrap);
-			if (vert)
-				format.FormatFlags |= StringFormatFlags.DirectionVertical;
 			format.Alignment = StringAlignment.Center;
 			format.LineAlignment = StringAlignment.Center;
 			format.Trimming = StringTrimming.EllipsisCharacter;
@@ -562,8 +560,17 @@ namespace LidorSystems.IntegralUI.Containers
 			}
 
 			// Tabs, the selected one last so it lies over its neighbours.
+			// The selected tab reaches one pixel into the page border so that it opens onto its page.
+			Rectangle clip = tabsRect;
+			switch (tabStripPlacement)
+			{
+				case TabStripPlacement.Top: clip.Height++; break;
+				case TabStripPlacement.Bottom: clip.Y--; clip.Height++; break;
+				case TabStripPlacement.Left: clip.Width++; break;
+				default: clip.X--; clip.Width++; break;
+			}
 			Region oldClip = g.Clip;
-			g.SetClip(tabsRect);
+			g.SetClip(clip);
 			foreach (TabPage page in tabOrder)
 			{
 				if (page != selectedPage)
@@ -592,6 +599,16 @@ namespace LidorSystems.IntegralUI.Containers
 				return;
 
 			bool selected = page == selectedPage;
+			if (selected)
+			{
+				switch (tabStripPlacement)
+				{
+					case TabStripPlacement.Top: r.Height++; break;
+					case TabStripPlacement.Bottom: r.Y--; r.Height++; break;
+					case TabStripPlacement.Left: r.Width++; break;
+					default: r.X--; r.Width++; break;
+				}
+			}
 			bool disabled = !page.Enabled || !this.Enabled;
 			ControlColorStyle state = disabled ? disabledPageStyle : (selected ? selectedPageStyle : (page == hoverPage ? hoverPageStyle : normalPageStyle));
 
@@ -622,6 +639,19 @@ namespace LidorSystems.IntegralUI.Containers
 					g.DrawPath(pen, path);
 			}
 			g.SmoothingMode = oldMode;
+			if (selected && !disabled)
+			{
+				using (Pen pen = new Pen(GetPageBackColor()))
+				{
+					switch (tabStripPlacement)
+					{
+						case TabStripPlacement.Top: g.DrawLine(pen, r.X + 1, r.Bottom - 1, r.Right - 2, r.Bottom - 1); break;
+						case TabStripPlacement.Bottom: g.DrawLine(pen, r.X + 1, r.Y, r.Right - 2, r.Y); break;
+						case TabStripPlacement.Left: g.DrawLine(pen, r.Right - 1, r.Y + 1, r.Right - 1, r.Bottom - 2); break;
+						default: g.DrawLine(pen, r.X, r.Y + 1, r.X, r.Bottom - 2); break;
+					}
+				}
+			}
 
 			if (page.glyphRect.Width > 0)
 			{
@@ -646,9 +676,22 @@ namespace LidorSystems.IntegralUI.Containers
 				DrawObjects(g, page.contentRect, page.contentObjects, GetContentOffset(page), false);
 			else if (page.labelRect.Width > 0)
 			{
-				using (StringFormat format = GetLabelFormat(tabContentOrientation == Orientation.Vertical))
+				using (StringFormat format = GetLabelFormat())
 				using (SolidBrush brush = new SolidBrush(text))
-					g.DrawString(page.Text, GetPageFont(), brush, page.labelRect, format);
+				{
+					Rectangle lr = page.labelRect;
+					if (tabContentOrientation == Orientation.Vertical)
+					{
+						// Vertical text: the label is drawn turned by 90 degrees around its centre.
+						GraphicsState saved = g.Save();
+						g.TranslateTransform(lr.X + lr.Width / 2f, lr.Y + lr.Height / 2f);
+						g.RotateTransform(90);
+						g.DrawString(page.Text, GetPageFont(), brush, new RectangleF(-lr.Height / 2f, -lr.Width / 2f, lr.Height, lr.Width), format);
+						g.Restore(saved);
+					}
+					else
+						g.DrawString(page.Text, GetPageFont(), brush, lr, format);
+				}
 			}
 
 			for (int i = 0; i < page.buttonRects.Length && i < tabButtons.Count; i++)
@@ -666,7 +709,7 @@ namespace LidorSystems.IntegralUI.Containers
 			bool onSelected = !disabled && !hover && page == selectedPage;
 			int state = disabled ? 3 : (pressed || onSelected ? 2 : (hover ? 1 : 0));
 			Rectangle r = page.buttonRects[index];
-			DrawButtonFrame(g, r, state, onSelected, normalTabButtonStyle, hoverTabButtonStyle, selectedTabButtonStyle, disabledTabButtonStyle);
+			DrawButtonFrame(g, r, state, onSelected, Color.Silver, normalTabButtonStyle, hoverTabButtonStyle, selectedTabButtonStyle, disabledTabButtonStyle);
 
 			Image image = GetListImage(buttonImageList, tabButtons[index].ImageIndex);
 			Padding pad = tabButtonFormatStyle.Padding;
@@ -706,7 +749,7 @@ namespace LidorSystems.IntegralUI.Containers
 			bool hover = hoverKind == HitKind.ToolItem && hoverObject == item && item.ItemType == ToolItemType.Button;
 			bool pressed = hover && pressKind == HitKind.ToolItem && pressObject == item;
 			int state = !this.Enabled ? 3 : (pressed ? 2 : (hover ? 1 : 0));
-			DrawButtonFrame(g, r, state, false, normalToolItemStyle, hoverToolItemStyle, selectedToolItemStyle, disabledToolItemStyle);
+			DrawButtonFrame(g, r, state, false, item.ItemType == ToolItemType.Button ? Color.Silver : Color.Empty, normalToolItemStyle, hoverToolItemStyle, selectedToolItemStyle, disabledToolItemStyle);
 
 			Padding pad = toolItemFormatStyle.Padding;
 			Rectangle inner = new Rectangle(r.X + pad.Left, r.Y + pad.Top, Math.Max(0, r.Width - pad.Horizontal), Math.Max(0, r.Height - pad.Vertical));
@@ -720,7 +763,7 @@ namespace LidorSystems.IntegralUI.Containers
 				x += image.Width + 3;
 			}
 			using (SolidBrush brush = new SolidBrush(GetButtonTextColor(state, normalToolItemStyle, hoverToolItemStyle, selectedToolItemStyle, disabledToolItemStyle)))
-			using (StringFormat format = GetLabelFormat(false))
+			using (StringFormat format = GetLabelFormat())
 			{
 				format.Alignment = StringAlignment.Near;
 				g.DrawString(item.Text, GetToolFont(), brush, new RectangleF(x, inner.Y, Math.Max(0, inner.Right - x + 2), inner.Height), format);
@@ -734,7 +777,7 @@ namespace LidorSystems.IntegralUI.Containers
 			bool hover = hoverKind == HitKind.CloseButton;
 			bool pressed = hover && pressKind == HitKind.CloseButton;
 			int state = disabled ? 3 : (pressed ? 2 : (hover ? 1 : 0));
-			DrawButtonFrame(g, closeRect, state, false, normalTabStripButtonStyle, hoverTabStripButtonStyle, selectedTabStripButtonStyle, disabledTabStripButtonStyle);
+			DrawButtonFrame(g, closeRect, state, false, Color.Empty, normalTabStripButtonStyle, hoverTabStripButtonStyle, selectedTabStripButtonStyle, disabledTabStripButtonStyle);
 
 			Padding pad = tabStripButtonFormatStyle.Padding;
 			Rectangle r = new Rectangle(closeRect.X + pad.Left, closeRect.Y + pad.Top, closeRect.Width - pad.Horizontal - 1, closeRect.Height - pad.Vertical - 1);
@@ -749,11 +792,12 @@ namespace LidorSystems.IntegralUI.Containers
 		/// Background and border of a button (state 0 normal, 1 hover, 2 pressed/selected,
 		/// 3 disabled) from its colour style; unset colours fall back to a plain look.
 		/// </summary>
-		private void DrawButtonFrame(Graphics g, Rectangle r, int state, bool plain, ControlColorStyle normal, ControlColorStyle hover, ControlColorStyle selected, ControlColorStyle disabled)
+		private void DrawButtonFrame(Graphics g, Rectangle r, int state, bool plain, Color normalBorder, ControlColorStyle normal, ControlColorStyle hover, ControlColorStyle selected, ControlColorStyle disabled)
 		{
 			ControlColorStyle style = state == 1 ? hover : (state == 2 ? selected : (state == 3 ? disabled : normal));
-			Color defBack = plain ? Color.Empty : (state == 1 ? Color.FromArgb(210, 228, 248) : (state == 2 ? Color.FromArgb(160, 200, 240) : Color.Empty));
-			Color defBorder = !plain && (state == 1 || state == 2) ? SystemColors.Highlight : Color.Empty;
+			bool active = state == 1 || (state == 2 && !plain);
+			Color defBack = active ? (state == 1 ? Color.FromArgb(210, 228, 248) : Color.FromArgb(160, 200, 240)) : Color.Empty;
+			Color defBorder = active ? SystemColors.Highlight : normalBorder;
 			Color back = Pick(style.BackColor, state == 3 ? normal.BackColor : Color.Empty, defBack);
 			Color fade = Pick(style.BackFadeColor, style.BackColor, state == 3 ? normal.BackFadeColor : Color.Empty, back);
 			Color border = Pick(style.BorderColor, state == 3 ? normal.BorderColor : Color.Empty, defBorder);

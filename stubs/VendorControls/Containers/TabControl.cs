@@ -30,13 +30,9 @@ namespace LidorSystems.IntegralUI.Containers
 		private ImageList imageList = null, buttonImageList = null, toolImageList = null;
 		private int imageIndex = -1, selectedImageIndex = -1;
 		private int tabSpacing = 2;
-		private bool allowDrag = false, showCloseButton = false, showDropMarker = true, showToolTips = false;
+		private bool showCloseButton = false, showToolTips = false;
 		private Orientation tabContentOrientation = Orientation.Horizontal;
 		private TabStripPlacement tabStripPlacement = TabStripPlacement.Top;
-		private TabMode tabMode = TabMode.TabStrip;
-		private TabNavigationMode tabNavigationMode = TabNavigationMode.Normal;
-		private TabShape tabShape = TabShape.RoundCorners;
-		private TabCornerShape tabCornerShape = TabCornerShape.GreaterRoundCorners;
 
 		private ControlColorStyle normalPageStyle, hoverPageStyle, selectedPageStyle, disabledPageStyle;
 		private ControlColorStyle normalTabButtonStyle, hoverTabButtonStyle, selectedTabButtonStyle, disabledTabButtonStyle;
@@ -89,6 +85,7 @@ namespace LidorSystems.IntegralUI.Containers
 			pages = new TabPageCollection(this);
 			tabButtons = new CommandButtonCollection(this);
 			toolBar = new ToolItemCollection(this);
+			ShowDropMarker = true;
 
 			normalPageStyle = NewColorStyle();
 			hoverPageStyle = NewColorStyle();
@@ -135,14 +132,8 @@ namespace LidorSystems.IntegralUI.Containers
 
 		#region Properties
 
-		[DefaultValue(false)]
-		public bool AllowDrag
-		{
-			get { return allowDrag; }
-			set { allowDrag = value; }
-		}
+		public bool AllowDrag { get; set; }
 
-		[DefaultValue(null)]
 		public ImageList ButtonImageList
 		{
 			get { return buttonImageList; }
@@ -150,14 +141,12 @@ namespace LidorSystems.IntegralUI.Containers
 		}
 
 		/// <summary>Image of the tabs whose page has no ImageIndex of its own.</summary>
-		[DefaultValue(-1)]
 		public int ImageIndex
 		{
 			get { return imageIndex; }
 			set { imageIndex = value; RefreshLayout(); }
 		}
 
-		[DefaultValue(null)]
 		public ImageList ImageList
 		{
 			get { return imageList; }
@@ -169,7 +158,6 @@ namespace LidorSystems.IntegralUI.Containers
 			}
 		}
 
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public TabPageCollection Pages
 		{
 			get { return pages; }
@@ -183,35 +171,26 @@ namespace LidorSystems.IntegralUI.Containers
 		}
 
 		/// <summary>Image of the selected tab whose page has no SelectedImageIndex of its own.</summary>
-		[DefaultValue(-1)]
 		public int SelectedImageIndex
 		{
 			get { return selectedImageIndex; }
 			set { selectedImageIndex = value; RefreshLayout(); }
 		}
 
-		[Browsable(false)]
 		public TabPage SelectedPage
 		{
 			get { return selectedPage; }
 			set { SelectPage(value); }
 		}
 
-		[DefaultValue(false)]
 		public bool ShowCloseButton
 		{
 			get { return showCloseButton; }
 			set { showCloseButton = value; RefreshLayout(); }
 		}
 
-		[DefaultValue(true)]
-		public bool ShowDropMarker
-		{
-			get { return showDropMarker; }
-			set { showDropMarker = value; }
-		}
+		public bool ShowDropMarker { get; set; }
 
-		[DefaultValue(false)]
 		public bool ShowToolTips
 		{
 			get { return showToolTips; }
@@ -223,75 +202,48 @@ namespace LidorSystems.IntegralUI.Containers
 			}
 		}
 
-		[Browsable(false)]
 		public bool SupressCallBack
 		{
 			get { return suppressCallBack; }
 			set { suppressCallBack = value; }
 		}
 
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public CommandButtonCollection TabButtons
 		{
 			get { return tabButtons; }
 		}
 
-		[DefaultValue(Orientation.Horizontal)]
 		public Orientation TabContentOrientation
 		{
 			get { return tabContentOrientation; }
 			set { tabContentOrientation = value; RefreshLayout(); }
 		}
 
-		[DefaultValue(TabCornerShape.GreaterRoundCorners)]
-		public TabCornerShape TabCornerShape
-		{
-			get { return tabCornerShape; }
-			set { tabCornerShape = value; }
-		}
+		public TabCornerShape TabCornerShape { get; set; }
 
-		[DefaultValue(TabMode.TabStrip)]
-		public TabMode TabMode
-		{
-			get { return tabMode; }
-			set { tabMode = value; }
-		}
+		public TabMode TabMode { get; set; }
 
-		[DefaultValue(TabNavigationMode.Normal)]
-		public TabNavigationMode TabNavigationMode
-		{
-			get { return tabNavigationMode; }
-			set { tabNavigationMode = value; }
-		}
+		public TabNavigationMode TabNavigationMode { get; set; }
 
-		[DefaultValue(TabShape.RoundCorners)]
-		public TabShape TabShape
-		{
-			get { return tabShape; }
-			set { tabShape = value; }
-		}
+		public TabShape TabShape { get; set; }
 
-		[DefaultValue(2)]
 		public int TabSpacing
 		{
 			get { return tabSpacing; }
 			set { tabSpacing = Math.Max(0, value); RefreshLayout(); }
 		}
 
-		[DefaultValue(TabStripPlacement.Top)]
 		public TabStripPlacement TabStripPlacement
 		{
 			get { return tabStripPlacement; }
 			set { tabStripPlacement = value; RefreshLayout(); }
 		}
 
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public ToolItemCollection ToolBar
 		{
 			get { return toolBar; }
 		}
 
-		[DefaultValue(null)]
 		public ImageList ToolImageList
 		{
 			get { return toolImageList; }
@@ -621,7 +573,7 @@ namespace LidorSystems.IntegralUI.Containers
 			if (pressPage != null && pressKind != HitKind.TabButton)
 			{
 				SelectPage(pressPage);
-				if (allowDrag && pressPage.Enabled)
+				if (AllowDrag && pressPage.Enabled)
 				{
 					dragPage = pressPage;
 					dragStart = e.Location;

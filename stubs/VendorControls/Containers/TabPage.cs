@@ -54,7 +54,6 @@ namespace LidorSystems.IntegralUI.Containers
 
 		#region Properties
 
-		[DefaultValue(false)]
 		public bool Expanded
 		{
 			get { return expanded; }
@@ -69,21 +68,18 @@ namespace LidorSystems.IntegralUI.Containers
 			}
 		}
 
-		[DefaultValue(-1)]
 		public int ImageIndex
 		{
 			get { return imageIndex; }
 			set { imageIndex = value; Changed(); }
 		}
 
-		[DefaultValue(-1)]
 		public int SelectedImageIndex
 		{
 			get { return selectedImageIndex; }
 			set { selectedImageIndex = value; Changed(); }
 		}
 
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public TabPageCollection Pages
 		{
 			get { return pages; }
@@ -93,7 +89,6 @@ namespace LidorSystems.IntegralUI.Containers
 		/// The page this page is a child of. Setting it moves the page into that page's Pages
 		/// (null takes it out of its current parent).
 		/// </summary>
-		[Browsable(false)]
 		public TabPage ParentPage
 		{
 			get { return parentPage; }
@@ -109,7 +104,6 @@ namespace LidorSystems.IntegralUI.Containers
 		}
 
 		/// <summary>HTML-like markup drawn in the tab instead of its image and text.</summary>
-		[DefaultValue("")]
 		public string TabContent
 		{
 			get { return tabContent; }
@@ -121,14 +115,12 @@ namespace LidorSystems.IntegralUI.Containers
 			}
 		}
 
-		[DefaultValue("")]
 		public string ToolTip
 		{
 			get { return toolTip; }
 			set { toolTip = value != null ? value : string.Empty; }
 		}
 
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public WatermarkImage WatermarkImage
 		{
 			get { return watermarkImage; }
@@ -198,14 +190,12 @@ namespace LidorSystems.IntegralUI.Containers
 			this.owner = owner;
 		}
 
-		[DefaultValue(null)]
 		public Image Image
 		{
 			get { return image; }
 			set { image = value; owner.Invalidate(); }
 		}
 
-		[DefaultValue(ContentAlignment.MiddleCenter)]
 		public ContentAlignment Alignment
 		{
 			get { return alignment; }
@@ -213,7 +203,6 @@ namespace LidorSystems.IntegralUI.Containers
 		}
 
 		/// <summary>Transparency in percent: 0 draws the image opaque, 100 hides it.</summary>
-		[DefaultValue(50)]
 		public int Transparency
 		{
 			get { return transparency; }
@@ -225,33 +214,12 @@ namespace LidorSystems.IntegralUI.Containers
 			if (image == null || transparency >= 100)
 				return;
 
-			int x = area.X, y = area.Y;
-			switch (alignment)
-			{
-				case ContentAlignment.TopCenter:
-				case ContentAlignment.MiddleCenter:
-				case ContentAlignment.BottomCenter:
-					x += (area.Width - image.Width) / 2;
-					break;
-				case ContentAlignment.TopRight:
-				case ContentAlignment.MiddleRight:
-				case ContentAlignment.BottomRight:
-					x = area.Right - image.Width;
-					break;
-			}
-			switch (alignment)
-			{
-				case ContentAlignment.MiddleLeft:
-				case ContentAlignment.MiddleCenter:
-				case ContentAlignment.MiddleRight:
-					y += (area.Height - image.Height) / 2;
-					break;
-				case ContentAlignment.BottomLeft:
-				case ContentAlignment.BottomCenter:
-				case ContentAlignment.BottomRight:
-					y = area.Bottom - image.Height;
-					break;
-			}
+			int a = (int)alignment;
+			bool center = (alignment & (ContentAlignment.TopCenter | ContentAlignment.MiddleCenter | ContentAlignment.BottomCenter)) != 0;
+			bool right = (alignment & (ContentAlignment.TopRight | ContentAlignment.MiddleRight | ContentAlignment.BottomRight)) != 0;
+			int x = center ? area.X + (area.Width - image.Width) / 2 : (right ? area.Right - image.Width : area.X);
+			int y = a >= (int)ContentAlignment.BottomLeft ? area.Bottom - image.Height :
+				(a >= (int)ContentAlignment.MiddleLeft ? area.Y + (area.Height - image.Height) / 2 : area.Y);
 
 			ColorMatrix matrix = new ColorMatrix();
 			matrix.Matrix33 = (100 - transparency) / 100f;

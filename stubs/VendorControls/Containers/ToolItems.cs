@@ -29,7 +29,6 @@ namespace LidorSystems.IntegralUI.Containers
 			set { text = value != null ? value : string.Empty; Changed(); }
 		}
 
-		[DefaultValue(ToolItemAlignment.Left)]
 		public ToolItemAlignment Alignment
 		{
 			get { return alignment; }
@@ -65,7 +64,6 @@ namespace LidorSystems.IntegralUI.Containers
 		{
 		}
 
-		[DefaultValue(-1)]
 		public int ImageIndex
 		{
 			get { return InternalImageIndex; }
@@ -79,7 +77,6 @@ namespace LidorSystems.IntegralUI.Containers
 		{
 		}
 
-		[DefaultValue(-1)]
 		public int ImageIndex
 		{
 			get { return InternalImageIndex; }

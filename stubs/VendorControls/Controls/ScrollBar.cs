@@ -8,8 +8,8 @@ using LidorSystems.IntegralUI.Controls.Style;
 namespace LidorSystems.IntegralUI.Controls
 {
 	/// <summary>
-	/// Vertical scroll bar: two arrow buttons, a track and a thumb. As in Windows Forms, the highest Value
-	/// reachable is Maximum - LargeChange + 1.
+	/// Vertical scroll bar: two arrow buttons, a track and a thumb. Value runs from 0 to Maximum (the
+	/// rich-content control sets Maximum to the overflow in pixels); LargeChange is one page.
 	/// </summary>
 	public class ScrollBar : ControlBase
 	{
@@ -122,7 +122,7 @@ namespace LidorSystems.IntegralUI.Controls
 
 		private int MaximumValue
 		{
-			get { return Math.Max(0, _maximum - _largeChange + 1); }
+			get { return Math.Max(0, _maximum); }
 		}
 
 		#endregion
@@ -147,7 +147,7 @@ namespace LidorSystems.IntegralUI.Controls
 				if(!Enabled || MaximumValue == 0 || track.Height < 8)
 					return Rectangle.Empty;
 
-				int thumbHeight = (int) ((long) track.Height * _largeChange / (_maximum + 1));
+				int thumbHeight = (int) ((long) track.Height * _largeChange / Math.Max(1, _maximum + _largeChange));
 				thumbHeight = Math.Min(track.Height, Math.Max(8, thumbHeight));
 				int top = track.Y + (int) ((long) (track.Height - thumbHeight) * _value / MaximumValue);
 				return new Rectangle(track.X, top, track.Width, thumbHeight);
