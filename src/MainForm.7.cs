@@ -99,7 +99,7 @@ namespace QuickStart
                                 }
 
                                 if (cinfo != null)
-                                    sampleTabControl.ToolBar.Add(cinfo);
+                                    index = sampleTabControl.ToolBar.Add(cinfo);
                             }
                             break;
                         case "TABCONTROL_BUTTON_TOOLBAR_ITEMS_REMOVE":

@@ -875,8 +875,8 @@ namespace LidorSystems.IntegralUI
 				ContentObject cell = cells[i];
 				if(cell.ColSpan > 1)
 				{
-					SpreadDeficit(colMin, cell.Col, cell.ColSpan, cellMin[i]);
-					SpreadDeficit(colPref, cell.Col, cell.ColSpan, cellPref[i]);
+					SpreadDeficit(colMin, colPref, cell.Col, cell.ColSpan, cellMin[i]);
+					SpreadDeficit(colPref, colPref, cell.Col, cell.ColSpan, cellPref[i]);
 				}
 			}
 
@@ -1022,17 +1022,25 @@ namespace LidorSystems.IntegralUI
 			return right;
 		}
 
-		private static void SpreadDeficit(float[] widths, int first, int span, float needed)
+		/// <summary>
+		/// Widens the columns under a spanning cell until they hold it, each in proportion to its preferred
+		/// width, so a narrow icon column beside a wide text column keeps its width.
+		/// </summary>
+		private static void SpreadDeficit(float[] widths, float[] weights, int first, int span, float needed)
 		{
 			int last = Math.Min(first + span, widths.Length);
 			float sum = 0;
+			float weight = 0;
 			for(int c = first; c < last; c++)
+			{
 				sum += widths[c];
+				weight += weights[c];
+			}
 			if(sum < needed && last > first)
 			{
-				float add = (needed - sum) / (last - first);
+				float deficit = needed - sum;
 				for(int c = first; c < last; c++)
-					widths[c] += add;
+					widths[c] += deficit * (weight > 0 ? weights[c] / weight : 1f / (last - first));
 			}
 		}
 

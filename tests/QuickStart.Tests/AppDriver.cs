@@ -39,6 +39,17 @@ namespace QuickStart.Tests
 			throw new MissingMethodException(target.GetType().Name, method);
 		}
 
+		/// <summary>Selects the feature item with the given TagString in featureList, as a click does.</summary>
+		public static void OpenFeature(MainForm form, string tag)
+		{
+			QuickStart.Controls.ListBarLite list = Get<QuickStart.Controls.ListBarLite>(form, "featureList");
+			foreach (QuickStart.Controls.ListGroupLite group in list.Groups)
+				foreach (QuickStart.Controls.ListBarItemLite item in group.Items)
+					if (item.TagString == tag)
+						list.SelectedItem = item;
+			Pump();
+		}
+
 		public static void Pump()
 		{
 			for (int i = 0; i < 10; i++)
