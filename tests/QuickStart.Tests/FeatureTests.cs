@@ -119,6 +119,58 @@ namespace QuickStart.Tests
 		}
 
 		[Fact]
+		public void CancelledIngEventsStopTheChange()
+		{
+			MainForm form = Open("TABCONTROL_FEATURE_EVENTS");
+			try
+			{
+				TabControl tc = Sample(form);
+				ListView log = ById<ListView>(form, "TABCONTROL_LISTVIEW_EVENTS");
+				tc.SelectedPageChanging += (s, e) => e.Cancel = true;
+				tc.PageClosing += (s, e) => e.Cancel = true;
+				tc.PageAdding += (s, e) => e.Cancel = true;
+
+				Click(tc, TabCenter(tc, tc.Pages[1]));
+				Assert.Same(tc.Pages[0], tc.SelectedPage);
+				Click(tc, Center(AppDriver.Get<Rectangle>(tc, "closeRect")));
+				tc.Pages.Add(new TabPage("Page3"));
+
+				Assert.Equal(new[] { "Page1", "Page2" }, Texts(tc.Pages));
+				Assert.Equal(new[] { "SelectedPageChanging Page2", "PageClosing Page1", "PageAdding Page3" }, Rows(log, 0));
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void ChildPagesShowOnlyUnderAnExpandedParent()
+		{
+			MainForm form = Open("TABCONTROL_FEATURE_TAB_HIERARCHY");
+			try
+			{
+				TabControl tc = Sample(form);
+				TreeView tree = ById<TreeView>(form, "TABCONTROL_TREE_TAB_HIERARCHY");
+				tree.SelectedNode = tree.Nodes[0];
+				ById<Button>(form, "TABCONTROL_BUTTON_TAB_HIERARCHY_ADD_CHILD").PerformClick();
+				ById<Button>(form, "TABCONTROL_BUTTON_TAB_HIERARCHY_APPLY").PerformClick();
+				TabPage child = tc.Pages[0].Pages[0];
+
+				tc.Pages[0].Expanded = false;
+				AppDriver.Pump();
+				Assert.DoesNotContain(child, PagesInStrip(tc));
+				tc.Pages[0].Expanded = true;
+				AppDriver.Pump();
+				Assert.Equal(new[] { tc.Pages[0], child, tc.Pages[1] }, PagesInStrip(tc));
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
 		public void RightToLeftCheckReversesTabs()
 		{
 			MainForm form = Open("TABCONTROL_FEATURE_RIGHT_TO_LEFT");
@@ -405,6 +457,20 @@ namespace QuickStart.Tests
 			for (int i = from; i < log.Items.Count; i++)
 				rows.Add(log.Items[i].SubItems[0].Text + " " + log.Items[i].SubItems[1].Text);
 			return rows;
+		}
+
+		/// <summary>The pages whose tabs GetPageAt finds along the strip, in strip order.</summary>
+		static List<TabPage> PagesInStrip(TabControl tc)
+		{
+			int y = TabCenter(tc, tc.Pages[0]).Y;
+			List<TabPage> found = new List<TabPage>();
+			for (int x = 0; x < tc.Width; x++)
+			{
+				TabPage p = tc.GetPageAt(new Point(x, y));
+				if (p != null && !found.Contains(p))
+					found.Add(p);
+			}
+			return found;
 		}
 
 		static Point Center(Rectangle r)
