@@ -184,9 +184,6 @@ namespace LidorSystems.IntegralUI
 
 namespace LidorSystems.IntegralUI.Collections
 {
-	/// <summary>
-	/// Collection of content objects.
-	/// </summary>
 	public class ContentObjectCollection : ObjectCollection
 	{
 		public ContentObjectCollection(object owner) : base(owner)

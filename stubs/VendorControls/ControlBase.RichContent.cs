@@ -1199,11 +1199,11 @@ namespace LidorSystems.IntegralUI
 			}
 		}
 
-		protected virtual void OnContentObjectClicking(ObjectCancelClickEventArgs e)
+		protected void OnContentObjectClicking(ObjectCancelClickEventArgs e)
 		{
 		}
 
-		protected virtual void OnContentObjectClicked(ObjectClickEventArgs e)
+		protected void OnContentObjectClicked(ObjectClickEventArgs e)
 		{
 			if(ContentObjectClicked != null)
 				ContentObjectClicked(this, e);

@@ -42,45 +42,29 @@ namespace LidorSystems.IntegralUI
 	}
 
 	/// <summary>
-	/// A click on an object: the button, the position and the object's key are kept with it.
+	/// A click on an object. Only Object is read; the button, position and key are not kept.
 	/// </summary>
 	public class ObjectClickEventArgs : ObjectEventArgs
 	{
-		private MouseButtons _button;
-		private Point _pos;
-		private string _key;
-
 		public ObjectClickEventArgs(object obj, MouseButtons button, Point pos, string key) : base(obj)
 		{
-			_button = button;
-			_pos = pos;
-			_key = key;
 		}
 	}
 
 	public class ObjectCancelClickEventArgs : ObjectCancelEventArgs
 	{
-		private MouseButtons _button;
-		private Point _pos;
-		private string _key;
-
 		public ObjectCancelClickEventArgs(object obj, MouseButtons button, Point pos, string key) : base(obj)
 		{
-			_button = button;
-			_pos = pos;
-			_key = key;
 		}
 	}
 
+	/// <summary>
+	/// Only constructed; nothing reads the value or the action, so neither is kept.
+	/// </summary>
 	public class UpdateEventArgs : EventArgs
 	{
-		private object _value;
-		private ActionType _action;
-
 		public UpdateEventArgs(object value, ActionType action)
 		{
-			_value = value;
-			_action = action;
 		}
 	}
 }
@@ -91,17 +75,14 @@ namespace LidorSystems.IntegralUI.Style
 
 	public class StyleEventArgs : EventArgs
 	{
-		private object _style;
 		private StyleAction _action = StyleAction.FormatChange;
 
 		public StyleEventArgs(object style)
 		{
-			_style = style;
 		}
 
 		public StyleEventArgs(object style, StyleAction action)
 		{
-			_style = style;
 			_action = action;
 		}
 

@@ -5,12 +5,12 @@ namespace LidorSystems.IntegralUI
 {
 	/// <summary>
 	/// A plain (non-Component) object. Derived classes map RepaintParent/UpdateParent to their
-	/// owner; the base calls UpdateParent after its Text changes.
+	/// owner.
 	/// </summary>
 	public class ObjectBase : IDisposable
 	{
-		private string _text = string.Empty;
-		private string _key = string.Empty;
+		private readonly string _text = string.Empty;
+		private readonly string _key = string.Empty;
 
 		public ObjectBase()
 		{
@@ -24,20 +24,11 @@ namespace LidorSystems.IntegralUI
 		public string Text
 		{
 			get { return _text; }
-			set
-			{
-				if (_text != value)
-				{
-					_text = value != null ? value : string.Empty;
-					UpdateParent();
-				}
-			}
 		}
 
 		public string Key
 		{
 			get { return _key; }
-			set { _key = value; }
 		}
 
 		/// <summary>

@@ -9,7 +9,7 @@ namespace LidorSystems.IntegralUI
 	/// <summary>
 	/// A double-buffered control that hosts child controls; it paints only its (possibly
 	/// transparent) background, the owner draws on it through its Paint event. TextBounds and
-	/// TextSize hold where the owner laid out the page's title.
+	/// TextSize only keep the title layout the designer code writes; nothing reads them.
 	/// </summary>
 	public class PageBase : Control
 	{
@@ -25,14 +25,12 @@ namespace LidorSystems.IntegralUI
 		[Browsable(false)]
 		public RectangleF TextBounds
 		{
-			get { return _textBounds; }
 			set { _textBounds = value; }
 		}
 
 		[Browsable(false)]
 		public SizeF TextSize
 		{
-			get { return _textSize; }
 			set { _textSize = value; }
 		}
 	}

@@ -11,12 +11,10 @@ namespace LidorSystems.IntegralUI.Collections
 	public class ObjectCollectionEventArgs : EventArgs
 	{
 		private object _value;
-		private int _index;
 
 		public ObjectCollectionEventArgs(object value, int index)
 		{
 			_value = value;
-			_index = index;
 		}
 
 		public object Value

@@ -11,7 +11,7 @@ namespace LidorSystems.IntegralUI.Containers.Collections
 	/// </summary>
 	public class TabPageCollection : ObjectCollection
 	{
-		public TabPageCollection(object owner) : base(owner)
+		internal TabPageCollection(object owner) : base(owner)
 		{
 			this.Adding += new ObjectCollectionCancelEventHandler(OnPageAdding);
 			this.Added += new ObjectCollectionEventHandler(OnPageAdded);
@@ -48,12 +48,6 @@ namespace LidorSystems.IntegralUI.Containers.Collections
 			}
 			if (TabControl != null)
 				TabControl.PagesCleared(removed);
-		}
-
-		public new void RemoveAt(int index)
-		{
-			if (index >= 0 && index < Count)
-				Remove(List[index]);
 		}
 
 		/// <summary>Moves a page to another position without add/remove events (tab dragging).</summary>
@@ -102,7 +96,7 @@ namespace LidorSystems.IntegralUI.Containers.Collections
 	/// <summary>The command buttons drawn on every tab.</summary>
 	public class CommandButtonCollection : ObjectCollection
 	{
-		public CommandButtonCollection(TabControl owner) : base(owner)
+		internal CommandButtonCollection(TabControl owner) : base(owner)
 		{
 			this.Adding += (sender, e) => e.Cancel = !(e.Value is CommandButton) || Contains(e.Value) || !owner.RaiseItemAdding(1, e.Value);
 			this.Added += (sender, e) => { ((CommandButton)e.Value).owner = owner; owner.RaiseItemAdded(1, e.Value); };
@@ -122,18 +116,12 @@ namespace LidorSystems.IntegralUI.Containers.Collections
 			base.Clear();
 			((TabControl)Owner).RefreshLayout();
 		}
-
-		public new void RemoveAt(int index)
-		{
-			if (index >= 0 && index < Count)
-				Remove(List[index]);
-		}
 	}
 
 	/// <summary>The items of the toolbar at the end of the tab strip.</summary>
 	public class ToolItemCollection : ObjectCollection
 	{
-		public ToolItemCollection(TabControl owner) : base(owner)
+		internal ToolItemCollection(TabControl owner) : base(owner)
 		{
 			this.Adding += (sender, e) => e.Cancel = !(e.Value is ToolItemBase) || Contains(e.Value) || !owner.RaiseItemAdding(2, e.Value);
 			this.Added += (sender, e) => { ((ToolItemBase)e.Value).owner = owner; owner.RaiseItemAdded(2, e.Value); };

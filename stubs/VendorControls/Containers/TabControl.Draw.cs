@@ -25,7 +25,7 @@ namespace LidorSystems.IntegralUI.Containers
 			get { return tabStripPlacement == TabStripPlacement.Top || tabStripPlacement == TabStripPlacement.Bottom; }
 		}
 
-		private bool IsMirrored
+		private bool IsStripMirrored
 		{
 			get { return IsHorizontalStrip && RightToLeft == RightToLeft.Yes; }
 		}
@@ -192,7 +192,7 @@ namespace LidorSystems.IntegralUI.Containers
 		{
 			Rectangle r = IsHorizontalStrip ? new Rectangle(stripRect.X + along, stripRect.Y + acrossStart, length, acrossSize)
 				: new Rectangle(stripRect.X + acrossStart, stripRect.Y + along, acrossSize, length);
-			if (IsMirrored)
+			if (IsStripMirrored)
 				r.X = stripRect.Right - (r.X - stripRect.X) - r.Width;
 			return r;
 		}
@@ -318,7 +318,7 @@ namespace LidorSystems.IntegralUI.Containers
 			if (page == null || tabOrder.IndexOf(page) < 0)
 				return;
 			bool horz = IsHorizontalStrip;
-			int start = horz ? (IsMirrored ? stripRect.Right - page.tabRect.Right : page.tabRect.X - stripRect.X) : page.tabRect.Y - stripRect.Y;
+			int start = horz ? (IsStripMirrored ? stripRect.Right - page.tabRect.Right : page.tabRect.X - stripRect.X) : page.tabRect.Y - stripRect.Y;
 			int end = start + (horz ? page.tabRect.Width : page.tabRect.Height);
 			int tabsLen = horz ? tabsRect.Width : tabsRect.Height;
 			if (start < 2)
@@ -536,7 +536,6 @@ namespace LidorSystems.IntegralUI.Containers
 					g.FillRectangle(brush, this.ClientRectangle);
 			}
 
-			// Tab strip.
 			bool horz = IsHorizontalStrip;
 			if (stripRect.Width > 0 && stripRect.Height > 0)
 			{
@@ -550,7 +549,6 @@ namespace LidorSystems.IntegralUI.Containers
 				}
 			}
 
-			// Page area and its border.
 			if (pageRect.Width > 0 && pageRect.Height > 0)
 			{
 				using (SolidBrush brush = new SolidBrush(GetPageBackColor()))

@@ -143,7 +143,6 @@ namespace LidorSystems.IntegralUI.Containers
 		/// <summary>Image of the tabs whose page has no ImageIndex of its own.</summary>
 		public int ImageIndex
 		{
-			get { return imageIndex; }
 			set { imageIndex = value; RefreshLayout(); }
 		}
 
@@ -166,14 +165,12 @@ namespace LidorSystems.IntegralUI.Containers
 		/// <summary>Scroll offset of the tabs along the strip (X for a top/bottom strip, Y for left/right).</summary>
 		public Point ScrollPos
 		{
-			get { return IsHorizontalStrip ? new Point(scrollOffset, 0) : new Point(0, scrollOffset); }
 			set { SetScrollOffset(IsHorizontalStrip ? value.X : value.Y); }
 		}
 
 		/// <summary>Image of the selected tab whose page has no SelectedImageIndex of its own.</summary>
 		public int SelectedImageIndex
 		{
-			get { return selectedImageIndex; }
 			set { selectedImageIndex = value; RefreshLayout(); }
 		}
 
@@ -204,7 +201,6 @@ namespace LidorSystems.IntegralUI.Containers
 
 		public bool SupressCallBack
 		{
-			get { return suppressCallBack; }
 			set { suppressCallBack = value; }
 		}
 

@@ -57,7 +57,6 @@ namespace LidorSystems.IntegralUI.Containers
 		Right
 	}
 
-	/// <summary>Kind of a tool item.</summary>
 	public enum ToolItemType
 	{
 		Button,

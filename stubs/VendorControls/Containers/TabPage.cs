@@ -70,13 +70,13 @@ namespace LidorSystems.IntegralUI.Containers
 
 		public int ImageIndex
 		{
-			get { return imageIndex; }
+			internal get { return imageIndex; }
 			set { imageIndex = value; Changed(); }
 		}
 
 		public int SelectedImageIndex
 		{
-			get { return selectedImageIndex; }
+			internal get { return selectedImageIndex; }
 			set { selectedImageIndex = value; Changed(); }
 		}
 
@@ -91,7 +91,6 @@ namespace LidorSystems.IntegralUI.Containers
 		/// </summary>
 		public TabPage ParentPage
 		{
-			get { return parentPage; }
 			set
 			{
 				if (value == parentPage || value == this)

@@ -17,7 +17,7 @@ namespace LidorSystems.IntegralUI.Containers
 		internal TabControl owner;
 		internal Rectangle bounds = Rectangle.Empty;
 
-		protected ToolItemBase(string text, ToolItemType type)
+		internal ToolItemBase(string text, ToolItemType type)
 		{
 			this.text = text != null ? text : string.Empty;
 			this.itemType = type;

@@ -85,7 +85,6 @@ namespace LidorSystems.IntegralUI.Controls
 
 		public int LargeChange
 		{
-			get { return _largeChange; }
 			set
 			{
 				_largeChange = Math.Max(1, value);

@@ -312,7 +312,7 @@ namespace LidorSystems.IntegralUI.Drawing
 			g.TextRenderingHint = oldHint;
 		}
 
-		internal static StringFormat GetStringFormat(ContentAlignment alignment, bool vertical)
+		private static StringFormat GetStringFormat(ContentAlignment alignment, bool vertical)
 		{
 			StringFormat format = new StringFormat(StringFormatFlags.NoWrap);
 			format.Trimming = StringTrimming.EllipsisCharacter;

@@ -57,7 +57,7 @@ namespace LidorSystems.IntegralUI.Controls.Style
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class CommandButtonColorStyle : ControlColorStyle
 	{
-		public CommandButtonColorStyle()
+		internal CommandButtonColorStyle()
 		{
 		}
 	}
@@ -65,7 +65,7 @@ namespace LidorSystems.IntegralUI.Controls.Style
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class CommandButtonFormatStyle : ControlFormatStyle
 	{
-		public CommandButtonFormatStyle()
+		internal CommandButtonFormatStyle()
 		{
 		}
 	}
@@ -100,7 +100,7 @@ namespace LidorSystems.IntegralUI.Lists.Style
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class NumberedListControlItemColorStyle : ControlColorStyle
 	{
-		public NumberedListControlItemColorStyle()
+		internal NumberedListControlItemColorStyle()
 		{
 		}
 	}
@@ -108,7 +108,7 @@ namespace LidorSystems.IntegralUI.Lists.Style
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class NumberedListControlItemFormatStyle : ControlFormatStyle
 	{
-		public NumberedListControlItemFormatStyle()
+		internal NumberedListControlItemFormatStyle()
 		{
 		}
 	}
