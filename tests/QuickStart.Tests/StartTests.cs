@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Xunit;
@@ -24,6 +25,43 @@ namespace QuickStart.Tests
 				Assert.True(AppDriver.Get<Control>(form, "featureList").Visible);
 				Assert.True(AppDriver.Get<Control>(form, "mainContentPanel").Visible);
 				Assert.Equal(1, AppDriver.Get<int>(form, "introStep"));
+
+				// The intro fades out and closes; the header then shows the icon and title (step 2).
+				DateTime until = DateTime.Now.AddSeconds(10);
+				while (AppDriver.Get<Form>(form, "introForm") != null && DateTime.Now < until)
+					AppDriver.Pump();
+				Assert.True(intro.IsDisposed);
+				Assert.Equal(2, AppDriver.Get<int>(form, "introStep"));
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void SplittersResizePanesAndTheSampleFollows()
+		{
+			MainForm form = AppDriver.Start();
+			try
+			{
+				AppDriver.Call(form, "StartIntro");
+				AppDriver.Pump();
+				Splitter horizontal = AppDriver.Get<Splitter>(form, "splitHorizontal");
+				Splitter vertical = AppDriver.Get<Splitter>(form, "splitVertical");
+				Control help = AppDriver.Get<Control>(form, "helpPanel");
+				Control settings = AppDriver.Get<Control>(form, "featurePanel");
+				Control sample = AppDriver.Get<Control>(form, "sampleTabControl");
+				int sampleHeight = sample.Height, sampleWidth = sample.Width;
+
+				horizontal.SplitPosition = help.Height + 40;
+				vertical.SplitPosition = settings.Width + 30;
+				AppDriver.Pump();
+
+				Assert.Equal(190, help.Height);
+				Assert.Equal(280, settings.Width);
+				Assert.Equal(sampleHeight - 40, sample.Height);
+				Assert.Equal(sampleWidth - 30, sample.Width);
 			}
 			finally
 			{
