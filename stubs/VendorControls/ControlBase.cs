@@ -403,36 +403,11 @@ namespace LidorSystems.IntegralUI
 		}
 
 		/// <summary>
-		/// Without an active XP theme (CommonMethods.xpThemeName == "") these are the default colours.
+		/// No XP theme is ever active here (CommonMethods.xpThemeName is ""), so XP takes the default colours.
 		/// </summary>
 		protected virtual void SetXPColorStyle()
 		{
-			if (CommonMethods.xpThemeName == "")
-			{
-				SetBaseColors();
-				return;
-			}
-
-			currentColorStyle.FocusFrameColor = Color.Black;
-			currentColorStyle.TextColor = Color.Black;
-			switch (CommonMethods.xpColorName)
-			{
-				case "homestead":
-					currentColorStyle.BackColor = Color.FromArgb(236, 233, 216);
-					currentColorStyle.BackFadeColor = Color.FromArgb(250, 249, 241);
-					currentColorStyle.BorderColor = Color.FromArgb(96, 128, 88);
-					break;
-				case "metallic":
-					currentColorStyle.BackColor = Color.FromArgb(224, 223, 227);
-					currentColorStyle.BackFadeColor = Color.FromArgb(246, 246, 248);
-					currentColorStyle.BorderColor = Color.FromArgb(124, 124, 148);
-					break;
-				default:
-					currentColorStyle.BackColor = Color.FromArgb(221, 236, 254);
-					currentColorStyle.BackFadeColor = Color.White;
-					currentColorStyle.BorderColor = Color.FromArgb(0, 45, 150);
-					break;
-			}
+			SetBaseColors();
 		}
 
 		protected virtual void SetVistaColorStyle()

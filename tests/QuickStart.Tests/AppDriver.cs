@@ -39,6 +39,23 @@ namespace QuickStart.Tests
 			throw new MissingMethodException(target.GetType().Name, method);
 		}
 
+		/// <summary>Starts the program and leaves the intro, as a click on it does.</summary>
+		public static MainForm StartPastIntro()
+		{
+			MainForm form = Start();
+			Call(form, "StartIntro");
+			Pump();
+			return form;
+		}
+
+		/// <summary>The setting control MainForm finds by its tag.</summary>
+		public static T ById<T>(MainForm form, string tag) where T : Control
+		{
+			T c = Call(form, "GetControlByID", tag) as T;
+			Assert.NotNull(c);
+			return c;
+		}
+
 		/// <summary>Selects the feature item with the given TagString in featureList, as a click does.</summary>
 		public static void OpenFeature(MainForm form, string tag)
 		{

@@ -19,7 +19,7 @@ namespace QuickStart.Tests
 		[Fact]
 		public void ClickOnItemSelectsItAndRunsItsFeature()
 		{
-			MainForm form = StartList();
+			MainForm form = AppDriver.StartPastIntro();
 			try
 			{
 				ListBarLite list = AppDriver.Get<ListBarLite>(form, "featureList");
@@ -43,7 +43,7 @@ namespace QuickStart.Tests
 		[Fact]
 		public void HeaderItemsAreNotSelected()
 		{
-			MainForm form = StartList();
+			MainForm form = AppDriver.StartPastIntro();
 			try
 			{
 				ListBarLite list = AppDriver.Get<ListBarLite>(form, "featureList");
@@ -67,7 +67,7 @@ namespace QuickStart.Tests
 		[Fact]
 		public void ArrowKeysAndEndSkipHeadersAndRunTheFeature()
 		{
-			MainForm form = StartList();
+			MainForm form = AppDriver.StartPastIntro();
 			try
 			{
 				ListBarLite list = AppDriver.Get<ListBarLite>(form, "featureList");
@@ -95,7 +95,7 @@ namespace QuickStart.Tests
 		[Fact]
 		public void CollectionsCancelAddsOfTheWrongType()
 		{
-			MainForm form = StartList();
+			MainForm form = AppDriver.StartPastIntro();
 			try
 			{
 				ListBarLite list = AppDriver.Get<ListBarLite>(form, "featureList");
@@ -113,14 +113,6 @@ namespace QuickStart.Tests
 			{
 				form.Close();
 			}
-		}
-
-		static MainForm StartList()
-		{
-			MainForm form = AppDriver.Start();
-			AppDriver.Call(form, "StartIntro");
-			AppDriver.Pump();
-			return form;
 		}
 
 		static ListBarItemLite Item(ListBarLite list, string text)

@@ -34,9 +34,9 @@ namespace QuickStart.Tests
 				Drag(tc, tc.Pages[0], tc.Pages[2]);
 				Assert.Equal("Page1", tc.Pages[2].Text);
 
-				ById<CheckBox>(form, "TABCONTROL_CHECK_DRAGDROP_ALLOW_DRAG").Checked = false;
-				ById<CheckBox>(form, "TABCONTROL_CHECK_DRAGDROP_ALLOW_DROP").Checked = false;
-				CheckBox marker = ById<CheckBox>(form, "TABCONTROL_CHECK_DRAGDROP_DROP_MARKER");
+				AppDriver.ById<CheckBox>(form, "TABCONTROL_CHECK_DRAGDROP_ALLOW_DRAG").Checked = false;
+				AppDriver.ById<CheckBox>(form, "TABCONTROL_CHECK_DRAGDROP_ALLOW_DROP").Checked = false;
+				CheckBox marker = AppDriver.ById<CheckBox>(form, "TABCONTROL_CHECK_DRAGDROP_DROP_MARKER");
 				marker.Checked = !marker.Checked;
 				Assert.False(tc.AllowDrag);
 				Assert.False(tc.AllowDrop);
@@ -82,7 +82,7 @@ namespace QuickStart.Tests
 			try
 			{
 				TabControl tc = Sample(form);
-				ListView log = ById<ListView>(form, "TABCONTROL_LISTVIEW_EVENTS");
+				ListView log = AppDriver.ById<ListView>(form, "TABCONTROL_LISTVIEW_EVENTS");
 				Assert.Equal(new[] { "Page1", "Page2" }, Texts(tc.Pages));
 				Assert.True(tc.ShowCloseButton);
 				Assert.Equal(3, tc.ToolBar.Count);
@@ -125,7 +125,7 @@ namespace QuickStart.Tests
 			try
 			{
 				TabControl tc = Sample(form);
-				ListView log = ById<ListView>(form, "TABCONTROL_LISTVIEW_EVENTS");
+				ListView log = AppDriver.ById<ListView>(form, "TABCONTROL_LISTVIEW_EVENTS");
 				tc.SelectedPageChanging += (s, e) => e.Cancel = true;
 				tc.PageClosing += (s, e) => e.Cancel = true;
 				tc.PageAdding += (s, e) => e.Cancel = true;
@@ -151,10 +151,10 @@ namespace QuickStart.Tests
 			try
 			{
 				TabControl tc = Sample(form);
-				TreeView tree = ById<TreeView>(form, "TABCONTROL_TREE_TAB_HIERARCHY");
+				TreeView tree = AppDriver.ById<TreeView>(form, "TABCONTROL_TREE_TAB_HIERARCHY");
 				tree.SelectedNode = tree.Nodes[0];
-				ById<Button>(form, "TABCONTROL_BUTTON_TAB_HIERARCHY_ADD_CHILD").PerformClick();
-				ById<Button>(form, "TABCONTROL_BUTTON_TAB_HIERARCHY_APPLY").PerformClick();
+				AppDriver.ById<Button>(form, "TABCONTROL_BUTTON_TAB_HIERARCHY_ADD_CHILD").PerformClick();
+				AppDriver.ById<Button>(form, "TABCONTROL_BUTTON_TAB_HIERARCHY_APPLY").PerformClick();
 				TabPage child = tc.Pages[0].Pages[0];
 
 				tc.Pages[0].Expanded = false;
@@ -206,7 +206,7 @@ namespace QuickStart.Tests
 				Click(tc, TabCenter(tc, tc.Pages[1]));
 				Assert.Same(tc.Pages[0], tc.SelectedPage);
 
-				PropertyGrid grid = ById<PropertyGrid>(form, "TABCONTROL_PROPGRID_PAGE_STYLE");
+				PropertyGrid grid = AppDriver.ById<PropertyGrid>(form, "TABCONTROL_PROPGRID_PAGE_STYLE");
 				ComboBox combo = All<ComboBox>(form)[0];
 				Assert.Same(tc.NormalPageStyle, grid.SelectedObject);
 				combo.SelectedIndex = 0;
@@ -224,7 +224,7 @@ namespace QuickStart.Tests
 				AppDriver.OpenFeature(form, "TABCONTROL_FEATURE_TAB_BUTTONS_APEARANCE");
 				Assert.Equal(3, tc.Pages.Count);
 				Assert.Equal(2, tc.TabButtons.Count);
-				grid = ById<PropertyGrid>(form, "TABCONTROL_PROPGRID_TAB_BUTTON_STYLE");
+				grid = AppDriver.ById<PropertyGrid>(form, "TABCONTROL_PROPGRID_TAB_BUTTON_STYLE");
 				combo = All<ComboBox>(form)[0];
 				Assert.Same(tc.NormalTabButtonStyle, grid.SelectedObject);
 				combo.SelectedIndex = 1;
@@ -250,9 +250,9 @@ namespace QuickStart.Tests
 			{
 				TabControl tc = Sample(form);
 				Assert.Equal(3, tc.Pages.Count);
-				ListBox list = ById<ListBox>(form, "TABCONTROL_LISTBOX_TAB_BUTTONS");
-				PropertyGrid grid = ById<PropertyGrid>(form, "TABCONTROL_PROPGRID_TAB_BUTTON");
-				Button add = ById<Button>(form, "TABCONTROL_BUTTON_TAB_BUTTONS_ADD");
+				ListBox list = AppDriver.ById<ListBox>(form, "TABCONTROL_LISTBOX_TAB_BUTTONS");
+				PropertyGrid grid = AppDriver.ById<PropertyGrid>(form, "TABCONTROL_PROPGRID_TAB_BUTTON");
+				Button add = AppDriver.ById<Button>(form, "TABCONTROL_BUTTON_TAB_BUTTONS_ADD");
 
 				add.PerformClick();
 				add.PerformClick();
@@ -263,7 +263,7 @@ namespace QuickStart.Tests
 
 				list.SelectedIndex = 0;
 				Assert.Same(tc.TabButtons[0], grid.SelectedObject);
-				ById<Button>(form, "TABCONTROL_BUTTON_TAB_BUTTONS_REMOVE").PerformClick();
+				AppDriver.ById<Button>(form, "TABCONTROL_BUTTON_TAB_BUTTONS_REMOVE").PerformClick();
 				Assert.Equal(new object[] { "Button2" }, new List<object>(Items(list)).ToArray());
 				Assert.Single(tc.TabButtons);
 			}
@@ -321,21 +321,21 @@ namespace QuickStart.Tests
 			try
 			{
 				TabControl tc = Sample(form);
-				TreeView tree = ById<TreeView>(form, "TABCONTROL_TREE_TAB_HIERARCHY");
+				TreeView tree = AppDriver.ById<TreeView>(form, "TABCONTROL_TREE_TAB_HIERARCHY");
 				Assert.Equal(new[] { "Page1", "Page2" }, Texts(tc.Pages));
-				Button addChild = ById<Button>(form, "TABCONTROL_BUTTON_TAB_HIERARCHY_ADD_CHILD");
+				Button addChild = AppDriver.ById<Button>(form, "TABCONTROL_BUTTON_TAB_HIERARCHY_ADD_CHILD");
 
 				tree.SelectedNode = tree.Nodes[0];
 				addChild.PerformClick();
 				addChild.PerformClick();
 				tree.SelectedNode = tree.Nodes[0].Nodes[1];
 				addChild.PerformClick();
-				ById<Button>(form, "TABCONTROL_BUTTON_TAB_HIERARCHY_ADD").PerformClick();
+				AppDriver.ById<Button>(form, "TABCONTROL_BUTTON_TAB_HIERARCHY_ADD").PerformClick();
 				// Each level of a child's name is that node's own position.
 				Assert.Equal("Page12", tree.Nodes[0].Nodes[1].Text);
 				Assert.Equal("Page121", tree.Nodes[0].Nodes[1].Nodes[0].Text);
 
-				ById<Button>(form, "TABCONTROL_BUTTON_TAB_HIERARCHY_APPLY").PerformClick();
+				AppDriver.ById<Button>(form, "TABCONTROL_BUTTON_TAB_HIERARCHY_APPLY").PerformClick();
 				Assert.Equal(new[] { "Page1", "Page2", "Page3" }, Texts(tc.Pages));
 				Assert.Equal(new[] { "Page11", "Page12" }, Texts(tc.Pages[0].Pages));
 				TabPage page12 = tc.Pages[0].Pages[1];
@@ -372,7 +372,7 @@ namespace QuickStart.Tests
 				TabControl tc = Sample(form);
 				Assert.Equal(3, tc.Pages.Count);
 				Assert.Equal(TabStripPlacement.Left, tc.TabStripPlacement);
-				TextBox html = ById<TextBox>(form, "TABCONTROL_TEXT_TAB_RICHCONTENT_HTML");
+				TextBox html = AppDriver.ById<TextBox>(form, "TABCONTROL_TEXT_TAB_RICHCONTENT_HTML");
 
 				Radio(form, "Tab with text and hyperlink").Checked = true;
 				Assert.Contains("Click here", tc.SelectedPage.TabContent);
@@ -396,8 +396,7 @@ namespace QuickStart.Tests
 
 		static MainForm Open(string feature)
 		{
-			MainForm form = AppDriver.Start();
-			AppDriver.Call(form, "StartIntro");
+			MainForm form = AppDriver.StartPastIntro();
 			AppDriver.OpenFeature(form, feature);
 			return form;
 		}
@@ -405,13 +404,6 @@ namespace QuickStart.Tests
 		static TabControl Sample(MainForm form)
 		{
 			return AppDriver.Get<TabControl>(form, "sampleTabControl");
-		}
-
-		static T ById<T>(MainForm form, string tag) where T : Control
-		{
-			T c = AppDriver.Call(form, "GetControlByID", tag) as T;
-			Assert.NotNull(c);
-			return c;
 		}
 
 		/// <summary>Setting controls of a type, in the order the feature added them (nested panels included).</summary>

@@ -18,16 +18,10 @@ namespace QuickStart.Tests
 	{
 		static MainForm Open(string tag, out TabControl sample)
 		{
-			MainForm form = AppDriver.Start();
-			AppDriver.Call(form, "StartIntro");
+			MainForm form = AppDriver.StartPastIntro();
 			AppDriver.OpenFeature(form, tag);
 			sample = AppDriver.Get<TabControl>(form, "sampleTabControl");
 			return form;
-		}
-
-		static Control ById(MainForm form, string tag)
-		{
-			return (Control)AppDriver.Call(form, "GetControlByID", tag);
 		}
 
 		/// <summary>Finds a setting control by type and text, also inside the panels that group radios.</summary>
@@ -69,8 +63,8 @@ namespace QuickStart.Tests
 
 				// The spacing box is the one without a tag.
 				Find<NumericUpDown>(form, null, c => c.Tag == null).Value = 20;
-				((NumericUpDown)ById(form, "TABCONTROL_NUMERIC_TAB_PADDING_LEFT")).Value = 10;
-				((NumericUpDown)ById(form, "TABCONTROL_NUMERIC_TAB_PADDING_BOTTOM")).Value = 7;
+				AppDriver.ById<NumericUpDown>(form, "TABCONTROL_NUMERIC_TAB_PADDING_LEFT").Value = 10;
+				AppDriver.ById<NumericUpDown>(form, "TABCONTROL_NUMERIC_TAB_PADDING_BOTTOM").Value = 7;
 				AppDriver.Pump();
 
 				Assert.Equal(20, sample.TabSpacing);
@@ -136,10 +130,10 @@ namespace QuickStart.Tests
 				Assert.Equal(5, sample.Pages.Count);
 				Assert.True(Find<CheckBox>(form, "Show ToolTips").Checked);
 				sample.SelectedPage = sample.Pages[2];
-				Assert.Equal("Page3", ById(form, "TABCONTROL_LABEL_PAGE").Text);
-				Assert.Equal("Page3", ById(form, "TABCONTROL_TEXT_TOOLTIP").Text);
+				Assert.Equal("Page3", AppDriver.ById<Control>(form, "TABCONTROL_LABEL_PAGE").Text);
+				Assert.Equal("Page3", AppDriver.ById<Control>(form, "TABCONTROL_TEXT_TOOLTIP").Text);
 
-				ById(form, "TABCONTROL_TEXT_TOOLTIP").Text = "Third page";
+				AppDriver.ById<Control>(form, "TABCONTROL_TEXT_TOOLTIP").Text = "Third page";
 				Find<Button>(form, "Apply").PerformClick();
 				Assert.Equal("Third page", sample.Pages[2].ToolTip);
 				Assert.Equal("Page2", sample.Pages[1].ToolTip);
@@ -152,7 +146,7 @@ namespace QuickStart.Tests
 				AppDriver.OpenFeature(form, "TABCONTROL_FEATURE_WATERMARK");
 				Assert.Equal(3, sample.Pages.Count);
 				Assert.Equal("Watermark for : Page1", Find<Label>(form, null).Text);
-				PropertyGrid grid = (PropertyGrid)ById(form, "TABCONTROL_PROPGRID_WATERMARK");
+				PropertyGrid grid = AppDriver.ById<PropertyGrid>(form, "TABCONTROL_PROPGRID_WATERMARK");
 				Assert.Same(sample.Pages[0].WatermarkImage, grid.SelectedObject);
 				EditInGrid(grid, "Transparency", 20);
 				Assert.Equal(20, sample.Pages[0].WatermarkImage.Transparency);
@@ -174,7 +168,7 @@ namespace QuickStart.Tests
 			try
 			{
 				// F15: the grid edits TabStripStyle; Standard appearance clears the strip colours and restores them.
-				PropertyGrid grid = (PropertyGrid)ById(form, "TABCONTROL_PROPGRID_TABSTRIP_STYLE");
+				PropertyGrid grid = AppDriver.ById<PropertyGrid>(form, "TABCONTROL_PROPGRID_TABSTRIP_STYLE");
 				Assert.Same(sample.TabStripStyle, grid.SelectedObject);
 				EditInGrid(grid, "BackColor", Color.Orange);
 				Assert.Equal(Color.Orange, sample.TabStripStyle.BackColor);
@@ -190,7 +184,7 @@ namespace QuickStart.Tests
 
 				// F16: the state combo puts each strip-button style in the grid.
 				AppDriver.OpenFeature(form, "TABCONTROL_FEATURE_TABSTRIP_BUTTONS");
-				grid = (PropertyGrid)ById(form, "TABCONTROL_PROPGRID_TABSTRIP_BUTTON_STYLE");
+				grid = AppDriver.ById<PropertyGrid>(form, "TABCONTROL_PROPGRID_TABSTRIP_BUTTON_STYLE");
 				ComboBox state = Find<ComboBox>(form, null);
 				Assert.Same(sample.NormalTabStripButtonStyle, grid.SelectedObject);
 				state.SelectedIndex = 1;
@@ -204,7 +198,7 @@ namespace QuickStart.Tests
 				AppDriver.OpenFeature(form, "TABCONTROL_FEATURE_TOOLBAR_APPEARANCE");
 				Assert.Equal(new[] { "Button0", "", "Label2" }, new[] { sample.ToolBar[0].Text, sample.ToolBar[1].Text, sample.ToolBar[2].Text });
 				Assert.Equal(ToolItemType.Separator, sample.ToolBar[1].ItemType);
-				grid = (PropertyGrid)ById(form, "TABCONTROL_PROPGRID_TOOLBAR_STYLE");
+				grid = AppDriver.ById<PropertyGrid>(form, "TABCONTROL_PROPGRID_TOOLBAR_STYLE");
 				Assert.Same(sample.NormalToolItemStyle, grid.SelectedObject);
 				Find<ComboBox>(form, null).SelectedIndex = 3;
 				Assert.Same(sample.SelectedToolItemStyle, grid.SelectedObject);
@@ -289,10 +283,10 @@ namespace QuickStart.Tests
 			try
 			{
 				Assert.Empty(sample.ToolBar);
-				ComboBox type = (ComboBox)ById(form, "TABCONTROL_COMBO_TOOLITEMTYPE");
-				Button add = (Button)ById(form, "TABCONTROL_BUTTON_TOOLBAR_ITEMS_ADD");
-				ListBox list = (ListBox)ById(form, "TABCONTROL_LISTBOX_TOOLBAR_ITEMS");
-				PropertyGrid grid = (PropertyGrid)ById(form, "TABCONTROL_PROPGRID_TOOLBAR_ITEM");
+				ComboBox type = AppDriver.ById<ComboBox>(form, "TABCONTROL_COMBO_TOOLITEMTYPE");
+				Button add = AppDriver.ById<Button>(form, "TABCONTROL_BUTTON_TOOLBAR_ITEMS_ADD");
+				ListBox list = AppDriver.ById<ListBox>(form, "TABCONTROL_LISTBOX_TOOLBAR_ITEMS");
+				PropertyGrid grid = AppDriver.ById<PropertyGrid>(form, "TABCONTROL_PROPGRID_TOOLBAR_ITEM");
 
 				add.PerformClick();
 				type.SelectedIndex = 2;
@@ -313,7 +307,7 @@ namespace QuickStart.Tests
 				EditInGrid(grid, "Alignment", ToolItemAlignment.Right);
 				Assert.Equal(ToolItemAlignment.Right, sample.ToolBar[2].Alignment);
 
-				((Button)ById(form, "TABCONTROL_BUTTON_TOOLBAR_ITEMS_REMOVE")).PerformClick();
+				AppDriver.ById<Button>(form, "TABCONTROL_BUTTON_TOOLBAR_ITEMS_REMOVE").PerformClick();
 				Assert.Equal(3, sample.ToolBar.Count);
 				Assert.Equal(3, list.Items.Count);
 				Assert.Equal("Button2", sample.ToolBar[2].Text);
