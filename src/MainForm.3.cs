@@ -5,8 +5,11 @@ using System.Resources;
 
 using LidorSystems.IntegralUI;
 using LidorSystems.IntegralUI.Containers;
-using LidorSystems.IntegralUI.Controls; using Button = System.Windows.Forms.Button; using CheckBox = System.Windows.Forms.CheckBox; using ComboBox = System.Windows.Forms.ComboBox;
+using LidorSystems.IntegralUI.Controls;
 using QuickStart.Controls;
+using Button = System.Windows.Forms.Button;
+using CheckBox = System.Windows.Forms.CheckBox;
+using ComboBox = System.Windows.Forms.ComboBox;
 
 namespace QuickStart
 {

@@ -14,11 +14,8 @@ using LidorSystems.IntegralUI;
 using LidorSystems.IntegralUI.Containers;
 using LidorSystems.IntegralUI.Controls;
 
-
 using QuickStart.Controls;
 using QuickStart.Controls.Style;
-
-
 
 using TabControl = LidorSystems.IntegralUI.Containers.TabControl;
 using TabPage = LidorSystems.IntegralUI.Containers.TabPage;
