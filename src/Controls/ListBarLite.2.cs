@@ -661,9 +661,14 @@ namespace QuickStart.Controls
 			// With no header border colour, the outer border is drawn across the header too rather
 			// than leaving a gap there.
 			if (currentGroupColorStyle.HeaderBorderColor == Color.Empty)
+			{
+				excludedRegion.Dispose();
 				excludedRegion = null;
+			}
 			
 			CommonMethods.DrawBorder(g, boundsRect, currentGroupFormatStyle.BorderCornerShape, currentGroupFormatStyle.BorderVisibility, currentGroupFormatStyle.BorderLineStyle, currentGroupFormatStyle.BorderCornerRadius, currentGroupColorStyle.BorderColor, excludedRegion);
+			if (excludedRegion != null)
+				excludedRegion.Dispose();
 			
 			g.ResetClip();
 
@@ -737,7 +742,7 @@ namespace QuickStart.Controls
 				// so no edge pixel falls outside the gradient range.
 				rect1.Inflate(1, 1);
 				
-				if (!header && currentGroupFormatStyle.BorderCornerShape.BottomLeft != CornerShape.Square || currentGroupFormatStyle.BorderCornerShape.BottomRight != CornerShape.Square)
+				if (!header && (currentGroupFormatStyle.BorderCornerShape.BottomLeft != CornerShape.Square || currentGroupFormatStyle.BorderCornerShape.BottomRight != CornerShape.Square))
 				{
 					rect1.Y -= currentGroupFormatStyle.BorderCornerRadius;
 					rect1.Height += currentGroupFormatStyle.BorderCornerRadius;

@@ -821,7 +821,7 @@ namespace QuickStart.Controls
       object nextObject = null;
       object focused = this._focusedObject;
       
-      RectangleF itemRect = GetObjectBounds(focused, true);
+      RectangleF itemRect = GetObjectBounds(focused);
       if (focused is NavigatorGroupLite) {
         itemRect = ((NavigatorGroupLite)focused).HeaderRect;
       }
@@ -875,8 +875,8 @@ namespace QuickStart.Controls
       object nextObject = null;
       object focused = this._focusedObject;
       
-      // This page-up method reads bounds without the scroll adjustment, unlike the page-down
-      // methods, and then subtracts the scroll offset itself below.
+      // The page methods read bounds without the scroll adjustment and subtract the scroll
+      // offset themselves below.
       RectangleF itemRect = GetObjectBounds(focused);
       if (focused is NavigatorGroupLite) {
         itemRect = ((NavigatorGroupLite)focused).HeaderRect;
@@ -927,7 +927,7 @@ namespace QuickStart.Controls
       object nextObject = null;
       object focused = this._focusedObject;
       
-      RectangleF itemRect = GetObjectBounds(focused, true);
+      RectangleF itemRect = GetObjectBounds(focused);
       if (focused is NavigatorGroupLite) {
         itemRect = ((NavigatorGroupLite)focused).HeaderRect;
       }

@@ -297,8 +297,8 @@ namespace QuickStart.Controls
 
 				if (!allGroupSize.IsEmpty)
 				{
-					// The trailing GroupSpacing is removed only from Height. Width keeps one extra
-					// spacing after the last group.
+					// The trailing GroupSpacing after the last group is removed from both axes.
+					allGroupSize.Width -= this.GroupSpacing;
 					allGroupSize.Height -= this.GroupSpacing;
 				}
 			}
@@ -800,11 +800,11 @@ namespace QuickStart.Controls
 					currentGroup.ContentPanel.Bounds = new Rectangle((int)currentGroup.ContentRect.X, (int)currentGroup.ContentRect.Y, (int)currentGroup.ContentRect.Width, (int)currentGroup.ContentRect.Height);
 				}
 
-				// When the last group has no items, its right margin was never added, so it is
-				// added here to make listSize.Width include it.
+				// The last group's right margin was never added, so it is added here to make
+				// listSize.Width include it.
 				if (point.X > this.panelClientRect.X)
 				{
-					if (currentGroup != null && currentItem == null)
+					if (currentGroup != null)
 					{
 						point.X += this.currentGroupFormatStyle.Margin.Right;
 					}

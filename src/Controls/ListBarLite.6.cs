@@ -144,10 +144,9 @@ namespace QuickStart.Controls {
 					group.ContentPanel.Bounds = new Rectangle((int)group.ContentRect.X, (int)group.ContentRect.Y, (int)group.ContentRect.Width, (int)group.ContentRect.Height);
 				}
 
-				// A trailing group with no items still needs its bottom margin counted in the
-				// total list height.
+				// The trailing group needs its bottom margin counted in the total list height.
 				if (newPos.Y > panelClientRect.Y) {
-					if (group != null && item == null) {
+					if (group != null) {
 						newPos.Y += currentGroupFormatStyle.Margin.Bottom;
 					}
 

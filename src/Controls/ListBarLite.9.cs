@@ -97,16 +97,16 @@ namespace QuickStart.Controls
                 // chosen style override the built-in defaults set above, so an unset property
                 // keeps the theme or default value.
                 if (!cStyleTemp.HeaderBackColor.IsEmpty)
-                    cStyle.HeaderBackColor = cStyleTemp.BackColor;
+                    cStyle.HeaderBackColor = cStyleTemp.HeaderBackColor;
 
                 if (!cStyleTemp.HeaderBackFadeColor.IsEmpty)
-                    cStyle.HeaderBackFadeColor = cStyleTemp.BackFadeColor;
+                    cStyle.HeaderBackFadeColor = cStyleTemp.HeaderBackFadeColor;
 
                 if (cStyleTemp.HeaderBackImage != null)
                     cStyle.HeaderBackImage = cStyleTemp.HeaderBackImage;
 
                 if (!cStyleTemp.HeaderBorderColor.IsEmpty)
-                    cStyle.BorderColor = cStyleTemp.HeaderBorderColor;
+                    cStyle.HeaderBorderColor = cStyleTemp.HeaderBorderColor;
 
                 if (cStyleTemp.FillStyle != FillStyle.None)
                     cStyle.FillStyle = cStyleTemp.FillStyle;
@@ -356,9 +356,9 @@ namespace QuickStart.Controls
             switch (state)
             {
                 case ObjectState.Disabled:
-                    // Disabled text uses the light system color, which reads as a faded label on
-                    // the control background.
-                    currentItemColorStyle.TextColor = SystemColors.ControlLightLight;
+                    // Disabled text uses the system gray text color, which reads as a faded label
+                    // on the control background.
+                    currentItemColorStyle.TextColor = SystemColors.GrayText;
                     break;
 
                 case ObjectState.Hover:
@@ -376,13 +376,13 @@ namespace QuickStart.Controls
         }
         /// <summary>
         /// Item colors for the Xp visual style. An empty Xp theme name falls back to the default
-        /// group colors and returns early, so none of the Xp values below are applied.
+        /// item colors and returns early, so none of the Xp values below are applied.
         /// </summary>
         private void SetXPItemColorStyle(ObjectState state)
         {
             if (CommonMethods.xpThemeName == "")
             {
-                SetDefaultGroupColorStyle(state);
+                SetDefaultItemColorStyle(state);
                 return;
             }
 

@@ -586,6 +586,8 @@ namespace QuickStart.Controls
           scrollTimer.Stop();
         }
         scrollTimer.Tick -= scrollTimer_Tick;
+        if (disposing)
+          scrollTimer.Dispose();
       }
       base.Dispose(disposing);
     }

@@ -347,15 +347,12 @@ namespace QuickStart.Controls
             DragEventArgs ee = new DragEventArgs(e.Data, e.KeyState, p.X, p.Y, e.AllowedEffect, e.Effect);
             OnDragDrop(ee);
         }
-        /// <summary>
-        /// A mapped point ee is built here, but the original e is what gets passed on.
-        /// </summary>
         internal void CallOnDragEnter(object sender, DragEventArgs e)
         {
             Control c = (Control)sender;
             Point p = _contentPanel.PointToClient(c.PointToScreen(new Point(e.X, e.Y)));
             DragEventArgs ee = new DragEventArgs(e.Data, e.KeyState, p.X, p.Y, e.AllowedEffect, e.Effect);
-            OnDragEnter(e);
+            OnDragEnter(ee);
         }
         internal void CallOnDragLeave(object sender, EventArgs e)
         {
@@ -366,7 +363,7 @@ namespace QuickStart.Controls
             Control c = (Control)sender;
             Point p = _contentPanel.PointToClient(c.PointToScreen(new Point(e.X, e.Y)));
             DragEventArgs ee = new DragEventArgs(e.Data, e.KeyState, p.X, p.Y, e.AllowedEffect, e.Effect);
-            OnDragOver(e);
+            OnDragOver(ee);
         }
         internal void CallOnEnter(object sender, EventArgs e)
         {
@@ -392,23 +389,19 @@ namespace QuickStart.Controls
         {
             OnMouseCaptureChanged(e);
         }
-        /// <summary>
-        /// Like CallOnDragEnter, this passes the original e and not the mapped ee. The same holds
-        /// for CallOnMouseDoubleClick, CallOnMouseUp and CallOnMouseWheel.
-        /// </summary>
         internal void CallOnMouseClick(object sender, MouseEventArgs e)
         {
             Control c = (Control)sender;
             Point p = _contentPanel.PointToClient(c.PointToScreen(new Point(e.X, e.Y)));
             MouseEventArgs ee = new MouseEventArgs(e.Button, e.Clicks, p.X, p.Y, e.Delta);
-            OnMouseClick(e);
+            OnMouseClick(ee);
         }
         internal void CallOnMouseDoubleClick(object sender, MouseEventArgs e)
         {
             Control c = (Control)sender;
             Point p = _contentPanel.PointToClient(c.PointToScreen(new Point(e.X, e.Y)));
             MouseEventArgs ee = new MouseEventArgs(e.Button, e.Clicks, p.X, p.Y, e.Delta);
-            OnMouseDoubleClick(e);
+            OnMouseDoubleClick(ee);
         }
         internal void CallOnMouseDown(object sender, MouseEventArgs e)
         {
@@ -441,14 +434,14 @@ namespace QuickStart.Controls
             Control c = (Control)sender;
             Point p = _contentPanel.PointToClient(c.PointToScreen(new Point(e.X, e.Y)));
             MouseEventArgs ee = new MouseEventArgs(e.Button, e.Clicks, p.X, p.Y, e.Delta);
-            OnMouseUp(e);
+            OnMouseUp(ee);
         }
         internal void CallOnMouseWheel(object sender, MouseEventArgs e)
         {
             Control c = (Control)sender;
             Point p = _contentPanel.PointToClient(c.PointToScreen(new Point(e.X, e.Y)));
             MouseEventArgs ee = new MouseEventArgs(e.Button, e.Clicks, p.X, p.Y, e.Delta);
-            OnMouseWheel(e);
+            OnMouseWheel(ee);
         }
         internal void CallOnQueryContinueDrag(object sender, QueryContinueDragEventArgs e)
         {

@@ -852,6 +852,17 @@ namespace QuickStart.Controls
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
+			this.fadeTimer = new System.Windows.Forms.Timer(this.components);
+			this.fadeTimer.Tick += new System.EventHandler(this.fadeTimer_Tick);
+		}
+
+
+		/// <summary>
+		/// Each tick of a running fade advances it by one step.
+		/// </summary>
+		private void fadeTimer_Tick(object sender, EventArgs e)
+		{
+			ProcessFading();
 		}
 	}
 }

@@ -285,11 +285,11 @@ public class NavigatorGroupLite : NavigatorBaseLiteObject
 			get { return _styleFromParent; }
 			set 
 			{
-				// Changing this flag triggers no update here. The designer repaints because of
-				// RefreshProperties.Repaint.
+				// Changing this flag updates the parent, so the group draws with the other style.
 				if (_styleFromParent != value)
 				{
 					_styleFromParent = value;
+					UpdateParent();
 				}
 			}
 		}
@@ -384,12 +384,9 @@ public class NavigatorGroupLite : NavigatorBaseLiteObject
 		private void _contentPanel_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
 			// Convert coordinate.
-			Control ctrl = (Control)sender;
-			// The sender's client point goes to screen and then into ContentPanel's client space,
-			// so the parent receives coordinates in the panel's frame even when the event comes
-			// from a child control. For example, a point at (5, 5) in a child placed at (20, 30)
-			// inside the panel becomes (25, 35).
-			Point pt = ContentPanel.PointToClient(ctrl.PointToScreen(new Point(e.X, e.Y)));
+			// Drag positions come in screen coordinates, so they go straight into ContentPanel's
+			// client space and the parent receives coordinates in the panel's frame.
+			Point pt = ContentPanel.PointToClient(new Point(e.X, e.Y));
 			// Create new argumentss.
 			System.Windows.Forms.DragEventArgs ea = new System.Windows.Forms.DragEventArgs(e.Data, e.KeyState, pt.X, pt.Y, e.AllowedEffect, e.Effect);
 			if (ParentBase != null)
@@ -402,8 +399,7 @@ public class NavigatorGroupLite : NavigatorBaseLiteObject
 		private void _contentPanel_DragEnter(object sender, System.Windows.Forms.DragEventArgs e)
 		{
 			// Convert coordinate.
-			Control ctrl = (Control)sender;
-			Point pt = ContentPanel.PointToClient(ctrl.PointToScreen(new Point(e.X, e.Y)));
+			Point pt = ContentPanel.PointToClient(new Point(e.X, e.Y));
 			// Create new argumentss.
 			System.Windows.Forms.DragEventArgs ea = new System.Windows.Forms.DragEventArgs(e.Data, e.KeyState, pt.X, pt.Y, e.AllowedEffect, e.Effect);
 			if (ParentBase != null)
@@ -425,8 +421,7 @@ public class NavigatorGroupLite : NavigatorBaseLiteObject
 		private void _contentPanel_DragOver(object sender, System.Windows.Forms.DragEventArgs e)
 		{
 			// Convert coordinate.
-			Control ctrl = (Control)sender;
-			Point pt = ContentPanel.PointToClient(ctrl.PointToScreen(new Point(e.X, e.Y)));
+			Point pt = ContentPanel.PointToClient(new Point(e.X, e.Y));
 			// Create new argumentss.
 			System.Windows.Forms.DragEventArgs ea = new System.Windows.Forms.DragEventArgs(e.Data, e.KeyState, pt.X, pt.Y, e.AllowedEffect, e.Effect);
 			if (ParentBase != null)

@@ -136,13 +136,15 @@ namespace QuickStart.Controls
             }
             set
             {
-                // The handler is detached from the old panel before the swap. Otherwise a replaced
-                // panel would keep raising OnPanelSizeChanged on this item and keep the item
-                // alive.
+                // The handlers are detached from the old panel before the swap. Otherwise a
+                // replaced panel would keep raising OnPanelSizeChanged and its input events on
+                // this item and keep the item alive.
                 if(_panel != null) _panel.SizeChanged -= new EventHandler(OnPanelSizeChanged);
+                UnloadPanelEvents();
                 _panel = value;
                 // A null panel is allowed and simply leaves no handler attached.
                 if(_panel != null) _panel.SizeChanged += new EventHandler(OnPanelSizeChanged);
+                LoadPanelEvents();
             }
         }
 
@@ -417,12 +419,9 @@ namespace QuickStart.Controls
         }
         private void _panel_DragDrop(object sender, DragEventArgs e)
         {
-            Control ctrl = (Control)sender;
-            // The sender may be a child control of the panel, so the point is taken to screen
-            // coordinates from the sender and then back to panel coordinates. The parent therefore
-            // always receives positions relative to the panel, not to whichever child raised the
-            // event.
-            Point p = Panel.PointToClient(ctrl.PointToScreen(new Point(e.X,e.Y)));
+            // Drag positions come in screen coordinates, so they are taken straight to panel
+            // coordinates. The parent therefore always receives positions relative to the panel.
+            Point p = Panel.PointToClient(new Point(e.X,e.Y));
             // A new DragEventArgs is built because X and Y on the incoming args are read-only.
             // Data, key state and effects are copied unchanged, so only the location differs.
             DragEventArgs ev = new DragEventArgs(e.Data, e.KeyState, p.X, p.Y, e.AllowedEffect, e.Effect);
@@ -433,8 +432,7 @@ namespace QuickStart.Controls
         }
         private void _panel_DragEnter(object sender, DragEventArgs e)
         {
-            Control ctrl = (Control)sender;
-            Point p = Panel.PointToClient(ctrl.PointToScreen(new Point(e.X,e.Y)));
+            Point p = Panel.PointToClient(new Point(e.X,e.Y));
             DragEventArgs ev = new DragEventArgs(e.Data, e.KeyState, p.X, p.Y, e.AllowedEffect, e.Effect);
             if(ParentBase != null)
             {
@@ -450,8 +448,7 @@ namespace QuickStart.Controls
         }
         private void _panel_DragOver(object sender, DragEventArgs e)
         {
-            Control ctrl = (Control)sender;
-            Point p = Panel.PointToClient(ctrl.PointToScreen(new Point(e.X,e.Y)));
+            Point p = Panel.PointToClient(new Point(e.X,e.Y));
             DragEventArgs ev = new DragEventArgs(e.Data, e.KeyState, p.X, p.Y, e.AllowedEffect, e.Effect);
             if(ParentBase != null)
             {
@@ -514,7 +511,7 @@ namespace QuickStart.Controls
             Control ctrl = (Control)sender;
             Point p = Panel.PointToClient(ctrl.PointToScreen(new Point(e.X,e.Y)));
             // Clicks, button and wheel delta are kept as they are. Only the location is moved into
-            // panel coordinates, using the same screen round trip as the drag handlers.
+            // panel coordinates, through screen coordinates from the sender.
             MouseEventArgs ev = new MouseEventArgs(e.Button, e.Clicks, p.X, p.Y, e.Delta);
             if(ParentBase != null)
             {

@@ -1104,9 +1104,10 @@ namespace QuickStart.Controls
 				backBrush.Dispose();
 				
 				// Draw the seperator line between container and content.
-				g.DrawLine(new System.Drawing.Pen(this.NavigatorColorStyle.BorderColor), 
-					displayRect.X, navigationPanelRect.Y - 1, 
-					displayRect.Width, navigationPanelRect.Y - 1);
+				using(System.Drawing.Pen pen = new System.Drawing.Pen(this.NavigatorColorStyle.BorderColor))
+					g.DrawLine(pen, 
+						displayRect.X, navigationPanelRect.Y - 1, 
+						displayRect.Width, navigationPanelRect.Y - 1);
 			}
 		}
 
@@ -1399,9 +1400,10 @@ namespace QuickStart.Controls
 				return;
 			}
 			RichContentPageLite newPage = e.Value as RichContentPageLite;			
-			// A cancelled add returns before detaching the page. The collection is expected to
-			// honour e.Cancel, which PageChanging set through the event args.
-			if(PageChanging(newPage, "Adding"))
+			// A cancelled add returns before detaching the page, and the collection honours
+			// e.Cancel.
+			e.Cancel = PageChanging(newPage, "Adding");
+			if(e.Cancel)
 				return;
 	
 			// Temporarily remove the page from the sender.
@@ -1433,7 +1435,7 @@ namespace QuickStart.Controls
 				e.Cancel = true;
 				return;
 			}
-			PageChanging((RichContentPageLite) e.Value, "Removing");
+			e.Cancel = PageChanging((RichContentPageLite) e.Value, "Removing");
 		}
 		private void OnPageCollectionRemoved(object sender, ObjectCollectionEventArgs e)
 		{

@@ -8,6 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using LidorSystems.IntegralUI;
 using LidorSystems.IntegralUI.Collections;
+using LidorSystems.IntegralUI.Lists;
 using Xunit;
 
 namespace QuickStart.Tests
@@ -123,6 +124,45 @@ namespace QuickStart.Tests
 				ContentObject last = Objects(pane).Single(o => Text(o) == "Line 30");
 				Assert.Equal(maximum, AppDriver.Get<Point>(pane, "scrollPos").Y);
 				Assert.InRange(last.Bounds.Bottom - maximum, view.Bottom - last.Bounds.Height, view.Bottom);
+			}
+			finally
+			{
+				host.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// The navigator's numbered list keeps one entry per page in page order, through inserts and
+		/// removals; a cancelled PageAdding or PageRemoving leaves the pages as they were.
+		/// </summary>
+		[Fact]
+		public void NumberedListFollowsInsertedAndRemovedPages()
+		{
+			Form host = new Form();
+			try
+			{
+				Control pane = Pane(host, 300, 100, "<div>First</div>");
+				object pages = AppDriver.Call(pane, "get_Pages");
+				Type pageType = typeof(MainForm).Assembly.GetType("QuickStart.Controls.RichContentPageLite");
+				Func<string, object> page = text => Activator.CreateInstance(pageType, text);
+				AppDriver.Call(pages, "Add", page("Last"));
+				object inserted = page("Middle");
+				AppDriver.Call(pages, "Insert", 1, inserted);
+				AppDriver.Call(pages, "Insert", 0, page("Front"));
+				ObjectCollection labels = ((NumberedListControl)AppDriver.Call(pane, "get_NumberedListControl")).Items;
+				Func<object, string> text = p => (string)AppDriver.Call(p, "get_Text");
+				Assert.Equal(((System.Collections.IList)pages).Cast<object>().Select(text), labels.Cast<string>());
+				Assert.Equal(new[] { "Front", "", "Middle", "Last" }, labels.Cast<string>());
+
+				AppDriver.Call(pages, "Remove", inserted);
+				Assert.Equal(new[] { "Front", "", "Last" }, labels.Cast<string>());
+
+				pane.GetType().GetEvent("PageAdding").AddEventHandler(pane, new ObjectCancelEventHandler((s, e) => e.Cancel = true));
+				pane.GetType().GetEvent("PageRemoving").AddEventHandler(pane, new ObjectCancelEventHandler((s, e) => e.Cancel = true));
+				Assert.Equal(-1, AppDriver.Call(pages, "Add", page("Refused")));
+				AppDriver.Call(pages, "Remove", ((System.Collections.IList)pages)[0]);
+				Assert.Equal(3, ((System.Collections.ICollection)pages).Count);
+				Assert.Equal(new[] { "Front", "", "Last" }, labels.Cast<string>());
 			}
 			finally
 			{

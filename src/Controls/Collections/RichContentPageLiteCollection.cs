@@ -107,8 +107,7 @@ namespace QuickStart.Controls.Collections
             if (null != Owner)
             {
                 // The numbered list is kept in step by position: page N in this collection matches
-                // entry N in the owner's list. This only holds because pages are appended at the
-                // end in both.
+                // entry N in the owner's list. Insert and Remove keep the same order.
                 if (Owner is RichContentControlLite)
                 {
                     if (value is RichContentPageLite)
@@ -161,12 +160,20 @@ namespace QuickStart.Controls.Collections
         /// <param name="value">The <see cref="RichContentPageLite"/> object to insert.</param>
         public override void Insert(int index, object value)
         {
-            // Insert goes through base.Insert and does not touch the owner's numbered list, so
-            // after an insert the two lists no longer match by position.
             if (value.GetType() == typeof(string) || value.GetType() == typeof(string))
                 value = new RichContentPageLite((string)value);
 
             base.Insert(index, value);
+
+            // Insert into NumberedListControl at the page's position, so the two lists still match
+            // by position, and mark the inserted page there when the Added event selected it.
+            if (Owner is RichContentControlLite && value is RichContentPageLite && this.Contains(value))
+            {
+                RichContentControlLite rtx = (RichContentControlLite)Owner;
+                rtx.NumberedListControl.Items.Insert(this.IndexOf(value), ((RichContentPageLite)value).Text);
+                if (rtx.SelectedPage == value)
+                    rtx.NumberedListControl.SelectedIndex = this.IndexOf(value);
+            }
         }
 
         #endregion
@@ -213,7 +220,7 @@ namespace QuickStart.Controls.Collections
                                 RichContentPageLite page = (RichContentPageLite)value;
                                 RichContentControlLite rtx = (RichContentControlLite)Owner;
                                 // Guard against the numbered list being shorter, which happens
-                                // when pages were inserted or cleared without it.
+                                // when pages were cleared without it.
                                 if (index >= 0 && index < rtx.NumberedListControl.Items.Count)
                                     rtx.NumberedListControl.Items.RemoveAt(index);
                             }
