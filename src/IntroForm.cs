@@ -71,6 +71,8 @@ namespace QuickStart
 			if (img != null)
 			{
 				e.Graphics.DrawImage(img, new Rectangle((r.X + (r.Width - img.Width) / 2), (r.Y + (r.Height - img.Height) / 2), img.Width, img.Height));
+				// Each read of the resource gives a new image, so it is disposed after drawing.
+				img.Dispose();
 			}
 			// Draw click text
 			Rectangle rText = r;

@@ -43,7 +43,7 @@ namespace QuickStart
 			pageLabel.AutoSize = true;
 			pageLabel.Text = "Insert Tooltip for: ";
 			// The label falls back to a notice when no page is selected. The name label beside it
-			// then stays empty.
+			// and the tooltip text box then stay empty.
 			if ( sampleTabControl.SelectedPage == null )
 				pageLabel.Text = "Insert Tooltip for: PAGE NOT SELECTED";
 			pageLabel.Location = new Point( 5, showAdvToolTipCheckBox.Bottom + 5 );
@@ -72,7 +72,8 @@ namespace QuickStart
 
 			// tooltip text textbox
 			TextBox pageToolTipTextBox = new TextBox();
-			pageToolTipTextBox.Text = sampleTabControl.SelectedPage.ToolTip;
+			if ( sampleTabControl.SelectedPage != null )
+				pageToolTipTextBox.Text = sampleTabControl.SelectedPage.ToolTip;
 			pageToolTipTextBox.Location = new Point( 5, pageLabel.Bottom + 5 );
 			// The width leaves 75 pixels on the right for the Apply button beside the text box.
 			pageToolTipTextBox.Size = new  Size( featurePanel.ContentPanel.Width - 75, pageToolTipTextBox.Height );

@@ -602,16 +602,16 @@ namespace QuickStart
         }
 
         /// <summary>
-        /// The last recorded offset is applied once more, and all drag state is cleared so the next
-        /// move without a press does not drag.
+        /// The offset of the release point, if it moved since the last move, is applied, and all
+        /// drag state is cleared so the next move without a press does not drag.
         /// </summary>
         private void MainForm_MouseUp(object sender, MouseEventArgs e)
         {
             if (isWindowMoving)
             {
                 this.Location = new Point(
-                    this.Location.X + currentMovePos.X - startMovePos.X,
-                    this.Location.Y + currentMovePos.Y - startMovePos.Y);
+                    this.Location.X + e.X - startMovePos.X,
+                    this.Location.Y + e.Y - startMovePos.Y);
             }
 
             isWindowMoving = false;
@@ -621,13 +621,13 @@ namespace QuickStart
         }
 
         /// <summary>
-        /// The hover flags are cleared, but there is no invalidate here, so the header keeps its
-        /// last drawing until the next repaint.
+        /// The hover flags are cleared and the header is repainted without the highlight.
         /// </summary>
         private void MainForm_MouseLeave(object sender, EventArgs e)
         {
             this.closeButtonHovered = false;
             this.minButtonHovered = false;
+            this.Invalidate(headerRect);
         }
 
         /// <summary>

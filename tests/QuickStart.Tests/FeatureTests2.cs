@@ -161,6 +161,28 @@ namespace QuickStart.Tests
 		}
 
 		[Fact]
+		public void TooltipFeatureOpensWithNoPageSelected()
+		{
+			MainForm form = AppDriver.StartPastIntro();
+			try
+			{
+				TabControl sample = AppDriver.Get<TabControl>(form, "sampleTabControl");
+				sample.SelectedPageChanging += (s, e) => e.Cancel = true;
+				AppDriver.OpenFeature(form, "TABCONTROL_FEATURE_TAB_TOOLTIPS");
+
+				Assert.Null(sample.SelectedPage);
+				Assert.Equal(5, sample.Pages.Count);
+				Assert.Equal("", AppDriver.ById<Control>(form, "TABCONTROL_TEXT_TOOLTIP").Text);
+				Find<Button>(form, "Apply").PerformClick();
+				Assert.Equal("Page1", sample.Pages[0].ToolTip);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
 		public void StyleGridsEditTheSampleStyles()
 		{
 			TabControl sample;
